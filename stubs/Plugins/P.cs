@@ -1,0 +1,1 @@
+namespace SimpleSQL { public class Placeholder {} } namespace Reign { class P{} } namespace DorteVik { class P{} }
