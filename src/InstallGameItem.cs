@@ -28,8 +28,8 @@ public class InstallGameItem : MonoBehaviour {
 
 		if(_game != null && _game.link != null && _game.link != string.Empty) {
 			string httpTrack = "http://api.rewards.example/gamesRewarded/trackRewardedGames.php";
-			string appId  = GameSettings.Instance.bundleId;
-			string platform = GameSettings.Instance.platform;
+			string appId  = CLSingleton.sharedInstance.appId;
+			string platform = CLSingleton.sharedInstance.currentPlatform.ToString();
 
 			httpTrack = httpTrack + "?appIdFrom=" + appId + "&appIdTo=" + _game.appId + "&platform=" + platform + "&click=1";
 			Debug.Log("Async WWW: " + httpTrack);

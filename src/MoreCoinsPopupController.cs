@@ -220,8 +220,8 @@ public class MoreCoinsPopupController : CL_MonoSingleton<MoreCoinsPopupControlle
 		}
 		
 		string rewardedGamesUrl = "http://api.rewards.example/gamesRewarded/getRewardedGames.php";
-		string appId = GameSettings.Instance.bundleId;
-		string platform = GameSettings.Instance.platform;
+		string appId = CLSingleton.sharedInstance.appId;
+		string platform = CLSingleton.sharedInstance.currentPlatform.ToString();
 		
 		rewardedGamesUrl = rewardedGamesUrl + "?appId=" + appId + "&platform=" + platform; 
 
@@ -273,7 +273,7 @@ public class MoreCoinsPopupController : CL_MonoSingleton<MoreCoinsPopupControlle
 
 	private void onRewardedVideoFinished(CL_AdsMediation.VideoStatus status) {
 		switch(status) {
-		case CL_AdsMediation.VideoStatus.OK:
+		case CL_AdsMediation.VideoStatus.COMPLETED:
 			this.showRewardPopup();
 			break;
 		}

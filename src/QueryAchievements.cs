@@ -8,7 +8,7 @@ using SimpleSQL;
 public class QueryAchievements : MonoBehaviour
 {
 	/// <summary>
-	/// Every query here returns an empty or default value and writes nothing.
+	/// PlayerPrefs keeps each achievement's value under its ID and its achieved flag under ID + "_achieved".
 	/// </summary>
 	public GUIText outputText;
 	public CarsTags carDataInfo;
@@ -19,11 +19,13 @@ public class QueryAchievements : MonoBehaviour
 
 	public void setAchievementAchieved (string achievementID, int value)
 	{
+		PlayerPrefs.SetInt (achievementID, value);
+		PlayerPrefs.SetInt (achievementID + "_achieved", 1);
 	}
 
 	public Achievements getAchievementData (string achievementID)
 	{
-		Achievements achievementData = new Achievements ();
+		Achievements achievementData = new Achievements () { achievementid = achievementID, value = PlayerPrefs.GetInt (achievementID), achieved = PlayerPrefs.GetInt (achievementID + "_achieved") == 1 };
 
 		return achievementData;
 	}
@@ -37,7 +39,7 @@ public class QueryAchievements : MonoBehaviour
 
 	public Achievements getAchievementDataConsecutiveLaps (int track, int laps)
 	{
-		Achievements achievementData = new Achievements ();
+		Achievements achievementData = getAchievementData (buildAchievementIDString (track, laps, "laps"));
 
 		return achievementData;
 	}
@@ -47,7 +49,12 @@ public class QueryAchievements : MonoBehaviour
 		
 		
 		List<Achievements> achievementList = new List<Achievements> ();
-		
+		for (int track = 0; track < BagConstants.MAX_NUMBER_TRACKS; track++)
+			for (int car = 0; car < BagConstants.MAX_NUMBER_PLAYERCARS; car++) {
+				Achievements row = getAchievementData (buildAchievementIDString (track, car, type));
+				row.id = achievementList.Count; row.trackid = track; row.carid = car; row.type = type;
+				achievementList.Add (row);
+			}
 		return achievementList;
 	}
 }

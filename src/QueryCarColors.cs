@@ -8,7 +8,7 @@ using SimpleSQL;
 public class QueryCarcolors : MonoBehaviour
 {
 	/// <summary>
-	/// Always returns an empty list whatever carId is passed.
+	/// One row per ColorManager.CarColors value for the given car.
 	/// </summary>
 	public QueryCarcolors ()
 	{
@@ -19,7 +19,8 @@ public class QueryCarcolors : MonoBehaviour
 
 
 		List<Carcolors> result = new List<Carcolors> ();
-
+		foreach (ColorManager.CarColors color in System.Enum.GetValues (typeof (ColorManager.CarColors)))
+			result.Add (new Carcolors () { id = carId * ColorManager.MAX_BODY_COLORS + (int)color, numcolor = (int)color, color = color.ToString (), carid = carId });
 		return result;
 	}
 

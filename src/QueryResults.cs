@@ -9,7 +9,7 @@ using SimpleSQL;
 public class QueryResults : MonoBehaviour
 {
 	/// <summary>
-	/// Updates do nothing and getResults always returns an empty list.
+	/// The current row is kept in PlayerPrefs; getResults returns it, or an empty list before any.
 	/// </summary>
 	public GUIText outputText;
 	
@@ -19,6 +19,13 @@ public class QueryResults : MonoBehaviour
 
 	public void updateCurrentResults (int circuitId, string time_played, int collisions, int laps, string ranking, int lastWayPoint, float distance)
 	{
+		PlayerPrefs.SetInt ("RESULTS_circuitId", circuitId);
+		PlayerPrefs.SetString ("RESULTS_time_played", time_played);
+		PlayerPrefs.SetInt ("RESULTS_collisions", collisions);
+		PlayerPrefs.SetInt ("RESULTS_laps", laps);
+		PlayerPrefs.SetString ("RESULTS_ranking", ranking);
+		PlayerPrefs.SetInt ("RESULTS_lastWayPoint", lastWayPoint);
+		PlayerPrefs.SetFloat ("RESULTS_distance", distance);
 	}
 
 	public void updateHistoricResults ()
@@ -30,7 +37,8 @@ public class QueryResults : MonoBehaviour
 		
 		
 		List<LastResults> result = new List<LastResults> ();
-		
+		if (PlayerPrefs.HasKey ("RESULTS_time_played"))
+			result.Add (new LastResults () { circuitId = PlayerPrefs.GetInt ("RESULTS_circuitId"), time_played = PlayerPrefs.GetString ("RESULTS_time_played"), collisions = PlayerPrefs.GetInt ("RESULTS_collisions"), laps = PlayerPrefs.GetInt ("RESULTS_laps"), ranking = PlayerPrefs.GetString ("RESULTS_ranking"), lastWayPoint = PlayerPrefs.GetInt ("RESULTS_lastWayPoint"), distance = PlayerPrefs.GetFloat ("RESULTS_distance") });
 		return result;
 	}
 }

@@ -102,24 +102,24 @@ public class QueryTracks : MonoBehaviour
 	/// </param>
 	public void setActiveTrack (string selectedTrack)
 	{
-		// Stored as a string, while getActiveTrack reads the same key as an int.
-		PlayerPrefs.SetString ("ACTIVETRACK", selectedTrack);
+		// Stored as the track's row index, which getActiveTrack reads back as an int.
+		PlayerPrefs.SetInt ("ACTIVETRACK", getAllSpecTrack ().FindIndex (t => t.tracktag == selectedTrack));
 	}
 
 	public int numberOfTracksPurchased ()
 	{
-		return 3;
+		return getAllSpecTrack ().FindAll (t => t.purchased == 1).Count;
 	}
 
 	public void purchaseTrack (string selectedTrack)
 	{
 
-		
+		PlayerPrefs.SetInt ("TRACK" + (getAllSpecTrack ().FindIndex (t => t.tracktag == selectedTrack) + 1), 1);
 	}
 
 	public void purchaseAllTracks ()
 	{
-		
+		for (int i = 0; i < trackstags.GetLength(0); i++) PlayerPrefs.SetInt ("TRACK" + (i + 1), 1);
 	}
 	
 	public string getActiveTrack ()

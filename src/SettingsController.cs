@@ -76,6 +76,7 @@ public class SettingsController : MonoBehaviour {
 	}
 	
 	public void disableNotifications() {
+		setNotificationsEnabled(false);
 	}
 	
 	/// <summary>

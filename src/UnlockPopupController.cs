@@ -115,7 +115,7 @@ public class UnlockPopupController : MonoBehaviour
     public void onUnlockEverythingClick() {
         Debug.Log("onUnlockEverythingClick");
         // The purchase itself is handled by IAPController, and this pop-up stays open.
-        IAPController.Instance.onUnlockAllButtonClick();
+        IAPController_OLD.Instance.onUnlockAllButtonClick();
     }
     
     public void showPopup(){

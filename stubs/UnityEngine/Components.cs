@@ -19,6 +19,7 @@ namespace UnityEngine
 	{
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
 	}
 
 	public class AudioListener : Behaviour { public static float volume = 1; }
@@ -39,8 +40,10 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
+		public string playing { get; private set; }
+		public bool isPlaying { get { return playing != null; } }
+		public void Play() { playing = "default"; }
+		public void Play(string animation) { playing = animation; }
 	}
 
 	public class TextMesh : Component { public string text = ""; }

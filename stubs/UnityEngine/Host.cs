@@ -32,6 +32,8 @@ namespace UnityEngine
 		/// <summary>host: prefabs that Resources.Load and AssetBundle.Load find by path.</summary>
 		public static Dictionary<string, Object> Prefabs = new Dictionary<string, Object>();
 		public static bool QuitRequested;
+		/// <summary>host: the scene's top-level objects.</summary>
+		public static GameObject[] Roots { get { return roots.ToArray(); } }
 		/// <summary>host settings: the PlayerPrefs file, the folder that answers WWW requests, Application.dataPath.</summary>
 		public static string PlayerPrefsPath = Setting("PLAYERPREFS_PATH", "PlayerPrefs.txt");
 		public static string WebRoot = Setting("WWW_ROOT", "www");

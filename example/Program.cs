@@ -1,0 +1,88 @@
+// The start: the host's part that the engine plays for the game. It builds the scene named on the
+// command line, steps frames, and turns each typed line into the engine's input:
+//   PATH|MESSAGE[|ARG]  send MESSAGE to the active object at PATH (a tap is PATH|OnClick); ARG is
+//                       an int, a float, true/false, the collider of the object at that path, or text
+//   key NAME            press a key (down in one frame, up in the next)
+//   gui CAPTION         click the OnGUI button with that caption
+//   wait SECONDS        run frames for that many seconds
+//   show                list the active objects with their texts, and what OnGUI drew
+//   load SCENE          load another scene
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+namespace Example
+{
+	public static class Runner
+	{
+		static void Main(string[] args)
+		{
+			Host.WebRoot = Environment.GetEnvironmentVariable("WWW_ROOT") ?? Path.Combine(AppContext.BaseDirectory, "www");
+			Start(args.Length > 0 ? args[0] : "MainMenu");
+			string line;
+			while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+			{
+				Console.WriteLine("> " + line);
+				Execute(line);
+			}
+		}
+
+		/// <summary>Loads the first scene through the same loader that Application.LoadLevel uses, and runs its first frame.</summary>
+		public static void Start(string scene)
+		{
+			Host.SceneLoader = Scenes.Build;
+			Host.LoadLevel(scene);
+			Host.Frame();
+		}
+
+		public static void Execute(string line)
+		{
+			line = line.Trim();
+			string word = line.Split(' ')[0], rest = line.Substring(word.Length).Trim();
+			if (line == "" || line.StartsWith("#")) return;
+			if (word == "key") { Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); Host.Frame(); Host.Frame(); }
+			else if (word == "gui") { Host.ClickGUI(rest); Host.Frame(); }
+			else if (word == "wait") Host.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+			else if (word == "show") Show();
+			else if (word == "load") { Host.LoadLevel(rest); Host.Frame(); }
+			else
+			{
+				string[] parts = line.Split('|');
+				GameObject target = GameObject.Find("/" + parts[0]);
+				if (parts.Length < 2 || target == null) { Console.WriteLine("No active object at " + parts[0] + " (or no message)"); return; }
+				target.SendMessage(parts[1], parts.Length > 2 ? Argument(parts[2]) : null);
+				Host.Frame();
+			}
+		}
+
+		static object Argument(string text)
+		{
+			int i;
+			float f;
+			bool b;
+			if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
+			if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+			if (bool.TryParse(text, out b)) return b;
+			GameObject other = GameObject.Find("/" + text);
+			if (other != null && other.GetComponent<Collider>() != null) return other.GetComponent<Collider>();
+			return text;
+		}
+
+		static void Show()
+		{
+			foreach (GameObject root in Host.Roots) Print(root.transform, 0);
+			foreach (string drawn in Host.Drawn) Console.WriteLine("  [OnGUI] " + drawn);
+		}
+
+		static void Print(Transform t, int depth)
+		{
+			if (!t.gameObject.activeSelf) return;
+			UILabel label = t.GetComponent<UILabel>();
+			UIInput input = t.GetComponent<UIInput>();
+			string text = label != null ? "  \"" + label.text + "\"" : input != null ? "  [" + input.value + "]" : "";
+			Console.WriteLine(new string(' ', 2 * depth) + t.name + text);
+			for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), depth + 1);
+		}
+	}
+}

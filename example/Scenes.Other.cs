@@ -1,0 +1,71 @@
+// The start's smaller scenes: the results screen, the ads mediation test screens, the two ad
+// demos and the car capture tool.
+using System.Linq;
+using UnityEngine;
+
+namespace Example
+{
+	public static partial class Scenes
+	{
+		/// <summary>EscenaPuntuaciones: the results of the last race, read from the stored row.</summary>
+		static void Results()
+		{
+			GameObject gui = UIRoot("GUI");
+			GameObject camera = Cam(gui, "Camera").gameObject;
+			camera.AddComponent<QueryTracks>();
+			camera.AddComponent<QueryResults>();
+			camera.AddComponent<QueryConfig>();
+			CodeDataResults results = camera.AddComponent<CodeDataResults>();
+			string[] names = { "Time", "Distance", "Collisions", "Laps", "Ranking", "Circuit", "Player Name", "Perfect Laps", "Total Points", "Total Coins", "Level Game", "Level Driver" };
+			UILabel[] labels = names.Select(n => Label(gui, n)).ToArray();
+			results.timeVar = labels[0];
+			results.distanceVar = labels[1];
+			results.collisionsVar = labels[2];
+			results.lapsVar = labels[3];
+			results.rankingVar = labels[4];
+			results.circuitVar = labels[5];
+			results.playerNameVar = labels[6];
+			results.perfectLapsVar = labels[7];
+			results.TotalPointsScore = labels[8];
+			results.TotalCoinsScore = labels[9];
+			results.LevelGame = labels[10];
+			results.LevelDriver = labels[11];
+			results.CupChampionship = Add<UITexture>(gui, "Cup");
+			results.CupsChampionships = Enumerable.Range(1, 15).Select(i => new Texture2D(1, 1) { name = "Cup " + i }).ToArray();
+			GameObject drivers = Obj("Drivers", gui);
+			results.DriverLabels = Enumerable.Range(0, 5).Select(i => Label(drivers, "Driver " + i, i == 0 ? "You" : "")).ToArray();
+			results.TimeDrivers = Enumerable.Range(0, 5).Select(i => Label(drivers, "Driver Time " + i)).ToArray();
+			results.DriverFlags = Enumerable.Range(0, 5).Select(i => Add<UI2DSprite>(drivers, "Driver Flag " + i)).ToArray();
+			UIInput input = Add<UIInput>(gui, "Container");
+			SubmitPlayerName submit = input.gameObject.AddComponent<SubmitPlayerName>();
+			input.onSubmit.Add(new EventDelegate(submit, "onSubmit"));
+		}
+
+		/// <summary>TestMediation and TestMediationBack: one CL_Tests draws the buttons of the scene it is in.</summary>
+		static void Mediation()
+		{
+			Obj("Tests").AddComponent<CL_Tests>();
+		}
+
+		static void AdsDemo()
+		{
+			Obj("Ads Demo").AddComponent<global::AdsDemo>();
+		}
+
+		static void InterstitialAdDemo()
+		{
+			Obj("Interstitial Ad Demo").AddComponent<global::InterstitialAdDemo>();
+		}
+
+		/// <summary>The capture tool: shows each of the 16 cars in turn and saves playerCar1..16.png.</summary>
+		static void CarCapture()
+		{
+			Cam(null, "Main Camera", "MainCamera");
+			GameObject capture = Obj("Capture");
+			capture.AddComponent<ScreenShot>();
+			GameObject cars = Obj("Cars");
+			ShowAllWeaponsToBeCaptured show = capture.AddComponent<ShowAllWeaponsToBeCaptured>();
+			show.CarList = Enumerable.Range(1, 16).Select(i => Obj("playerCar" + i, cars, null, false)).ToArray();
+		}
+	}
+}

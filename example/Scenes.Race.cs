@@ -1,0 +1,1 @@
+namespace Example { public static partial class Scenes { static void RaceLevel() { } } }

@@ -1,1 +1,0 @@
-namespace SimpleSQL { public class Placeholder {} } namespace Reign { class P{} } namespace DorteVik { class P{} }
