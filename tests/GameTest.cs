@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,31 +19,39 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	protected readonly string folder = Directory.CreateTempSubdirectory("game-test").FullName;
+	static List<KeyValuePair<FieldInfo, object>> initial = new List<KeyValuePair<FieldInfo, object>>();
 
-	protected GameTest() { Restart(); }
-
-	/// <summary>What a second run of the game starts with: fresh statics, the same PlayerPrefs file.</summary>
-	protected void Restart()
+	/// <summary>Records every static field's initial value once, before any test runs the game.</summary>
+	static GameTest()
 	{
 		foreach (Assembly assembly in new[] { typeof(Host).Assembly, typeof(UILabel).Assembly, typeof(PlayerData).Assembly, typeof(Runner).Assembly })
 			foreach (Type type in assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
-			{
-				ResetStatics(type);
-				for (Type b = type.BaseType; b != null; b = b.BaseType)
-					if (b.IsConstructedGenericType) ResetStatics(b);
-			}
+				for (Type t = type; t != null && t.Assembly != typeof(object).Assembly; t = t.BaseType)
+					if (t == type || t.IsConstructedGenericType)
+					{
+						RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+						foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+							if (!f.IsLiteral && !f.IsInitOnly) initial.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+					}
+	}
+
+	protected GameTest() { Restart(); }
+
+	/// <summary>
+	/// What a second run of the game starts with: every static back to its initial value (a
+	/// collection as a new empty one), the same PlayerPrefs file.
+	/// </summary>
+	protected void Restart()
+	{
+		foreach (KeyValuePair<FieldInfo, object> pair in initial)
+		{
+			bool collection = pair.Value is IEnumerable && !(pair.Value is Array) && !(pair.Value is string);
+			pair.Key.SetValue(null, collection ? Activator.CreateInstance(pair.Value.GetType()) : pair.Value);
+		}
 		Host.PlayerPrefsPath = Path.Combine(folder, "PlayerPrefs.txt");
 		Host.WebRoot = Path.Combine(AppContext.BaseDirectory, "www");
 		Host.DataPath = Path.Combine(folder, "Assets");
 		Directory.SetCurrentDirectory(folder);
-	}
-
-	static void ResetStatics(Type type)
-	{
-		RuntimeHelpers.RunClassConstructor(type.TypeHandle);
-		foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-		if (type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
 	}
 
 	protected static void Load(string scene) { Runner.Start(scene); }

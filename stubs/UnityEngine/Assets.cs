@@ -171,9 +171,9 @@ namespace UnityEngine
 	/// <summary>The sign-in and leaderboard service's stand-in: scores are kept here, boards only print.</summary>
 	public static class Social
 	{
-		static LocalUser user = new LocalUser();
+		static LocalUser user;
 		public static System.Collections.Generic.Dictionary<string, long> reportedScores = new System.Collections.Generic.Dictionary<string, long>();
-		public static LocalUser localUser { get { return user; } }
+		public static LocalUser localUser { get { return user ?? (user = new LocalUser()); } }
 
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
