@@ -85,6 +85,8 @@ namespace Example
 			quit.GetComponent<UIButton>().onClick.Add(new EventDelegate(quit, "onClick"));
 			Button(popup, "No", exit, "closePopup");
 			Obj("Controller").AddComponent<testController>().exitPopupPanel = exit.GetComponent<UIPanel>();
+			// The share dialog's answer reaches this listener; the scene's callback prints it.
+			Obj("Share Listener").AddComponent<AN_PlusShareListener>().AttachBuilderCallback(result => Debug.Log("Share result: " + result.IsSucceeded));
 
 			GUIController gui = Obj("Menu", ui).AddComponent<GUIController>();
 			GameObject main = Obj("Main", ui), cars = Obj("Cars", ui), circuits = Obj("Circuits", ui), missions = Obj("Missions", ui);

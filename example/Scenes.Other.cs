@@ -11,7 +11,7 @@ namespace Example
 		static void Results()
 		{
 			GameObject gui = UIRoot("GUI");
-			GameObject camera = Cam(gui, "Camera").gameObject;
+			GameObject camera = gui.transform.Find("Camera").gameObject;
 			camera.AddComponent<QueryTracks>();
 			camera.AddComponent<QueryResults>();
 			camera.AddComponent<QueryConfig>();
