@@ -1,6 +1,6 @@
 // The start: the host's part that the engine plays for the game. It builds the scene named on the
 // command line, steps frames, and turns each typed line into the engine's input:
-//   PATH|MESSAGE[|ARG]  send MESSAGE to the active object at PATH (a tap is PATH|OnClick); ARG is
+//   PATH|MESSAGE[|ARG]  send MESSAGE to the object at PATH (a tap is PATH|OnClick); ARG is
 //                       an int, a float, true/false, the collider of the object at that path, or text
 //   key NAME            press a key (down in one frame, up in the next)
 //   gui CAPTION         click the OnGUI button with that caption
@@ -49,8 +49,8 @@ namespace Example
 			else
 			{
 				string[] parts = line.Split('|');
-				GameObject target = GameObject.Find("/" + parts[0]);
-				if (parts.Length < 2 || target == null) { Console.WriteLine("No active object at " + parts[0] + " (or no message)"); return; }
+				GameObject target = At(parts[0]);
+				if (parts.Length < 2 || target == null) { Console.WriteLine("No object at " + parts[0] + " (or no message)"); return; }
 				target.SendMessage(parts[1], parts.Length > 2 ? Argument(parts[2]) : null);
 				Host.Frame();
 			}
@@ -64,9 +64,22 @@ namespace Example
 			if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
 			if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
 			if (bool.TryParse(text, out b)) return b;
-			GameObject other = GameObject.Find("/" + text);
+			GameObject other = At(text);
 			if (other != null && other.GetComponent<Collider>() != null) return other.GetComponent<Collider>();
 			return text;
+		}
+
+		/// <summary>The object at a "/"-path from the scene's top, hidden ones included.</summary>
+		static GameObject At(string path)
+		{
+			string[] names = path.Split(new[] { '/' }, 2);
+			foreach (GameObject root in Host.Roots)
+			{
+				if (root.name != names[0]) continue;
+				Transform found = names.Length == 1 ? root.transform : root.transform.Find(names[1]);
+				if (found != null) return found.gameObject;
+			}
+			return null;
 		}
 
 		static void Show()

@@ -52,6 +52,8 @@ namespace Example
 
 			SettingsController settings = Popup<SettingsController>(ui, "Settings", out popup);
 			settings.volumeSlider = Add<UISlider>(popup, "Volume");
+			settings.volumeSlider.eventReceiver = settings.gameObject;
+			settings.volumeSlider.functionName = "OnSliderVolumeChange";
 			settings.notificationsYesButton = Button(popup, "Notifications Yes", settings, "disableNotifications");
 			settings.notificationsNoButton = Button(popup, "Notifications No", settings, "enableNotifications");
 			settings.notificationsNoButton.gameObject.SetActive(false);

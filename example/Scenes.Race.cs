@@ -42,13 +42,15 @@ namespace Example
 			startPlayer.transform.position = new Vector3(2, 0, 10);
 			startAI.transform.position = new Vector3(-2, 0, 12);
 			Obj("Fixed Camera").AddComponent<CamFixTo>().Pos = startPlayer.transform;
+			// The circuit before the race controller: the timer hears a lap before the controller's
+			// handler of the same event, which fails on a drag race's player car (no CarAdditionalController).
+			Transform[] checkpoints = Track();
 			ParallelRaceController race = Obj("Race").AddComponent<ParallelRaceController>();
 			race.CameraStaticFollow = still;
 			race.StartPlayerPosition = startPlayer.transform;
 			race.StartAIPosition = startAI.transform;
 
 			RaceUI(race);
-			Transform[] checkpoints = Track();
 			CarPrefabs(checkpoints);
 		}
 

@@ -1,6 +1,7 @@
 // Stand-in for the Android plug-in's in-app billing. It answers unpaid: the store connects and the
 // product list loads (no prices, only what was bought in this run), but a purchase fails, unless a
-// test called ApproveNextPurchase for the next one. Every answer is raised at once.
+// test called ApproveNextPurchase for the next one. Each answer comes in the next frame, as the
+// store's does.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -62,9 +63,9 @@ public class AndroidInAppPurchaseManager
 
 	public AndroidInventory Inventory { get { return inventory; } }
 
-	public void LoadStore() { Raise(ActionBillingSetupFinished, new BillingResult(BillingResult.OK, "Setup successful.")); }
+	public void LoadStore() { Raise(() => ActionBillingSetupFinished, new BillingResult(BillingResult.OK, "Setup successful.")); }
 
-	public void RetrieveProducDetails() { Raise(ActionRetrieveProducsFinished, new BillingResult(BillingResult.OK, "Inventory refresh done.")); }
+	public void RetrieveProducDetails() { Raise(() => ActionRetrieveProducsFinished, new BillingResult(BillingResult.OK, "Inventory refresh done.")); }
 
 	/// <summary>Fails unpaid, unless ApproveNextPurchase was called: then the SKU is bought.</summary>
 	public void Purchase(string SKU)
@@ -73,25 +74,38 @@ public class AndroidInAppPurchaseManager
 		GooglePurchaseTemplate purchase = new GooglePurchaseTemplate { SKU = SKU };
 		if (!approveNext)
 		{
-			Raise(ActionProductPurchased, new BillingResult(BillingResult.ERROR, "unpaid: the billing stand-in takes no payment", purchase));
+			Raise(() => ActionProductPurchased, new BillingResult(BillingResult.ERROR, "unpaid: the billing stand-in takes no payment", purchase));
 			return;
 		}
 		approveNext = false;
 		inventory.Purchases.Add(purchase);
-		Raise(ActionProductPurchased, new BillingResult(BillingResult.OK, "Purchase successful.", purchase));
+		Raise(() => ActionProductPurchased, new BillingResult(BillingResult.OK, "Purchase successful.", purchase));
 	}
 
 	public void Consume(string SKU)
 	{
 		inventory.Purchases.RemoveAll(p => p.SKU == SKU);
-		Raise(ActionProductConsumed, new BillingResult(BillingResult.OK, "Consume successful.", new GooglePurchaseTemplate { SKU = SKU }));
+		Raise(() => ActionProductConsumed, new BillingResult(BillingResult.OK, "Consume successful.", new GooglePurchaseTemplate { SKU = SKU }));
 	}
 
 	/// <summary>For tests only: the next single Purchase goes through as if paid.</summary>
 	public void ApproveNextPurchase() { approveNext = true; }
 
-	static void Raise(Action<BillingResult> action, BillingResult result)
+	/// <summary>The listeners are read when the answer comes, not when it was asked for.</summary>
+	static void Raise(Func<Action<BillingResult>> listeners, BillingResult result)
 	{
-		if (action != null) action(result);
+		new GameObject("Billing answer").AddComponent<BillingAnswer>().answer = delegate { if (listeners() != null) listeners()(result); };
+	}
+
+	/// <summary>Gives the store's answer in its Start, the next frame, then goes.</summary>
+	class BillingAnswer : MonoBehaviour
+	{
+		public Action answer;
+
+		void Start()
+		{
+			answer();
+			Destroy(gameObject);
+		}
 	}
 }

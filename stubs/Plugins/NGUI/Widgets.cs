@@ -37,9 +37,22 @@ public class UIPanel : MonoBehaviour
 
 public class UIFont : MonoBehaviour { }
 
+/// <summary>A new value is sent as functionName(value) to the eventReceiver object.</summary>
 public class UISlider : MonoBehaviour
 {
-	public float value;
+	public GameObject eventReceiver;
+	public string functionName = "OnSliderChange";
+	float _value;
+
+	public float value
+	{
+		get { return _value; }
+		set
+		{
+			_value = value;
+			if (eventReceiver != null) eventReceiver.SendMessage(functionName, value);
+		}
+	}
 }
 
 public class UIScrollView : MonoBehaviour
