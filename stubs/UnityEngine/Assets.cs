@@ -134,7 +134,6 @@ namespace UnityEngine
 		byte[] data;
 		public string url { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
 
 		public WWW(string url)
 		{

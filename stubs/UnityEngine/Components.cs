@@ -56,7 +56,6 @@ namespace UnityEngine
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
 		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.clear; }
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 
 		internal Material Clone()
 		{

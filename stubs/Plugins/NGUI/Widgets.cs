@@ -15,10 +15,7 @@ public class UILabel : UIWidget
 	public string text = "";
 }
 
-public class UISprite : UIWidget
-{
-	public string spriteName = "";
-}
+public class UISprite : UIWidget { }
 
 public class UITexture : UIWidget
 {
