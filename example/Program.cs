@@ -1,7 +1,8 @@
 // The start: the host's part that the engine plays for the game. It builds the scene named on the
 // command line, steps frames, and turns each typed line into the engine's input:
 //   PATH|MESSAGE[|ARG]  send MESSAGE to the object at PATH (a tap is PATH|OnClick); ARG is
-//                       an int, a float, true/false, the collider of the object at that path, or text
+//                       an int, a float, true/false, a Vector2 "x,y", the collider of the object at
+//                       that path, or text
 //   key NAME            press a key (down in one frame, up in the next)
 //   gui CAPTION         click the OnGUI button with that caption
 //   wait SECONDS        run frames for that many seconds
@@ -64,6 +65,9 @@ namespace Example
 			if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
 			if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
 			if (bool.TryParse(text, out b)) return b;
+			string[] xy = text.Split(',');
+			if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out f))
+				return new Vector2(f, float.Parse(xy[1], CultureInfo.InvariantCulture));
 			GameObject other = At(text);
 			if (other != null && other.GetComponent<Collider>() != null) return other.GetComponent<Collider>();
 			return text;
