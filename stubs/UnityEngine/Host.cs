@@ -94,8 +94,9 @@ namespace UnityEngine
 			guiClick = pendingGuiClick;
 			pendingGuiClick = null;
 
-			for (int pass = 0; pass < 8; pass++)
-				foreach (MonoBehaviour b in Behaviours().Where(b => !b.started).ToList())
+			List<MonoBehaviour> starting;
+			for (int pass = 0; pass < 8 && (starting = Behaviours().Where(b => !b.started).ToList()).Count > 0; pass++)
+				foreach (MonoBehaviour b in starting)
 					if (!b.destroyed && !b.started) { b.started = true; Call(b, "Start"); }
 			foreach (MonoBehaviour b in Behaviours().ToList()) if (IsLive(b)) Call(b, "Update");
 			foreach (Timer t in timers.Where(t => t.due <= Time.time).ToList())
