@@ -29,15 +29,25 @@ namespace Example
 			}
 		}
 
+		/// <summary>The frame at whose end the last scene was built.</summary>
+		static int builtAt = -1;
+
 		/// <summary>Loads the first scene through the same loader that Application.LoadLevel uses, and runs its first frame.</summary>
 		public static void Start(string scene)
 		{
-			Host.SceneLoader = Scenes.Build;
+			Host.SceneLoader = name => { Scenes.Build(name); builtAt = Time.frameCount; };
 			Host.LoadLevel(scene);
 			Host.Frame();
 		}
 
+		/// <summary>Runs a typed line; a scene that it loaded runs its first frame before the next line, as the engine's does.</summary>
 		public static void Execute(string line)
+		{
+			Run(line);
+			if (builtAt == Time.frameCount) Host.Frame();
+		}
+
+		static void Run(string line)
 		{
 			line = line.Trim();
 			string word = line.Split(' ')[0], rest = line.Substring(word.Length).Trim();

@@ -75,11 +75,7 @@ namespace Example
 
 			MoreCoinsPopupController moreCoins = MoreCoins(ui, iap);
 
-			MissionInfoPopupController missionInfo = Popup<MissionInfoPopupController>(ui, "Mission Info", out popup);
-			missionInfo.InfoMissiontext = Label(popup, "Info");
-			missionInfo.InfoMissiontext.gameObject.AddComponent<UILocalize>();
-			Button(popup, "Close", missionInfo, "onCloseClick");
-			Button(popup, "Start", missionInfo, "onStartClick");
+			MissionInfoPopupController missionInfo = MissionInfo(ui);
 
 			ExitPopup exit = Popup<ExitPopup>(ui, "Exit Popup", out popup);
 			exit.gameObject.AddComponent<UIPanel>();

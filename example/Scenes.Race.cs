@@ -1,6 +1,6 @@
 // The start's race level (LEVEL_0_0_0 and the other LEVEL_ scenes): the drag strip with its HUD,
-// results popup and cameras, the circuit's checkpoints, pickups and scenery triggers, and the car
-// prefabs, registered under the Resources path (debug mode) and the bundle path.
+// results, mission info and watch-video popups, cameras, the timer, pickups and scenery triggers,
+// and the car prefabs, registered under the Resources path (debug mode) and the bundle path.
 using System.Linq;
 using UnityEngine;
 
@@ -16,15 +16,15 @@ namespace Example
 			level.AddComponent<QueryCars>();
 			level.AddComponent<DataManagerController>();
 			level.AddComponent<ColorManager>();
-			level.AddComponent<BodyCarColorControllerInParallel>();
-			level.AddComponent<WheelsColorControllerInParallel>();
-			level.AddComponent<WheelsColorControllerInRace>();
+			Obj("Body Color", level).AddComponent<BodyCarColorControllerInParallel>();
+			Obj("Wheels Color", level).AddComponent<WheelsColorControllerInParallel>();
+			Obj("Wheels Color In Race", level).AddComponent<WheelsColorControllerInRace>();
 
-			Camera main = Cam(null, "Main Camera", "MainCamera");
-			main.gameObject.AddComponent<CamSmoothFollow>();
-			main.gameObject.AddComponent<RCCCarCamera>();
-			main.gameObject.AddComponent<BlurEffect>().enabled = false;
-			main.gameObject.AddComponent<CameraShake>().shake = 0.5f;
+			Cam(null, "Main Camera", "MainCamera").gameObject.AddComponent<CamSmoothFollow>();
+			GameObject carCamera = Add<Camera>(null, "Car Camera").gameObject;
+			carCamera.AddComponent<RCCCarCamera>();
+			carCamera.AddComponent<BlurEffect>().enabled = false;
+			carCamera.AddComponent<CameraShake>().shake = 0.5f;
 			Camera still = Cam(null, "Static Camera", "DuelFinishedCamera");
 			still.enabled = false;
 			still.GetComponent<AudioListener>().enabled = false;
@@ -32,7 +32,7 @@ namespace Example
 			still.gameObject.AddComponent<BlurEffect>().enabled = false;
 
 			GameController game = Obj("Game").AddComponent<GameController>();
-			game.RCCMainCamera = main.gameObject;
+			game.RCCMainCamera = carCamera;
 			CameraInCarToggle inCar = game.gameObject.AddComponent<CameraInCarToggle>();
 			inCar.CameraInCarReference = new[] { "In Car Camera 1", "In Car Camera 2" }.Select((n, i) => Obj(n, game.gameObject, null, i == 0)).ToArray();
 			foreach (GameObject camera in inCar.CameraInCarReference) camera.AddComponent<Camera>().gameObject.AddComponent<BlurEffect>().enabled = false;
@@ -42,16 +42,14 @@ namespace Example
 			startPlayer.transform.position = new Vector3(2, 0, 10);
 			startAI.transform.position = new Vector3(-2, 0, 12);
 			Obj("Fixed Camera").AddComponent<CamFixTo>().Pos = startPlayer.transform;
-			// The circuit before the race controller: the timer hears a lap before the controller's
-			// handler of the same event, which fails on a drag race's player car (no CarAdditionalController).
-			Transform[] checkpoints = Track();
+			Track();
 			ParallelRaceController race = Obj("Race").AddComponent<ParallelRaceController>();
 			race.CameraStaticFollow = still;
 			race.StartPlayerPosition = startPlayer.transform;
 			race.StartAIPosition = startAI.transform;
 
 			RaceUI(race);
-			CarPrefabs(checkpoints);
+			CarPrefabs();
 		}
 
 		static void RaceUI(ParallelRaceController race)
@@ -106,9 +104,10 @@ namespace Example
 			stats.quickRaceModeContainer = Add<UIWidget>(popup, "Quick Race");
 			stats.rewardContainer = Add<UIWidget>(popup, "Reward");
 			stats.rewardLabel = Label(stats.rewardContainer.gameObject, "Label");
-			Button(popup, "Continue", stats, "onContinueClick");
-			Button(popup, "Restart", stats, "onRestartClick");
-			Button(popup, "Back", stats, "onBackClick");
+			Button(history, "Continue", stats, "onContinueClick");
+			Button(stats.quickRaceModeContainer.gameObject, "Restart", stats, "onRestartClick");
+			Button(stats.quickRaceModeContainer.gameObject, "Back", stats, "onBackClick");
+			GameObject statsPopup = popup;
 
 			WatchVideoPopupController video = Popup<WatchVideoPopupController>(ui, "Watch Video", out popup);
 			video.watchVideoLabel = Label(popup, "Watch Video Text", "Watch a video for 100 coins?");
@@ -116,13 +115,15 @@ namespace Example
 			video.watchVideoButton = Button(popup, "Watch Video", video, "onWatchVideoClick");
 			video.rewardButton = Button(popup, "OK", video, "onCloseClick");
 			Button(popup, "Close", video, "onCloseClick");
+			Button(statsPopup, "Watch Video", video, "showWatchVideoPopup");
+
+			Button(hud, "Mission Info", MissionInfo(ui), "show");
 		}
 
-		/// <summary>The circuit: checkpoints, finish triggers, timer, pickups, scenery and traffic.</summary>
-		static Transform[] Track()
+		/// <summary>The strip: finish triggers, timer, pickups, scenery and traffic.</summary>
+		static void Track()
 		{
 			GameObject track = Obj("Track");
-			Transform[] checkpoints = Enumerable.Range(1, 4).Select(i => Trigger<checkpoint>(track, "Checkpoint " + i).transform).ToArray();
 			Trigger<FinishLineController>(track, "Finish Line");
 			Trigger<FinishGameController>(track, "Finish Game");
 			Obj("Timer", track).AddComponent<QueryExtraTimes>().gameObject.AddComponent<countDownTimer>();
@@ -155,7 +156,6 @@ namespace Example
 				traffic.AddComponent<OnDestroyCarController>();
 				Prefab("Car" + i, traffic);
 			}
-			return checkpoints;
 		}
 
 		static T Trigger<T>(GameObject parent, string name) where T : Component
@@ -181,7 +181,7 @@ namespace Example
 		}
 
 		/// <summary>The 16 player car prefabs, as the debug mode (Resources) and the level bundle find them.</summary>
-		static void CarPrefabs(Transform[] checkpoints)
+		static void CarPrefabs()
 		{
 			for (int i = 1; i <= 16; i++)
 			{
@@ -191,9 +191,7 @@ namespace Example
 				car.AddComponent<AudioSource>();
 				car.AddComponent<RCCCarControllerV2>();
 				car.AddComponent<CarAdditionalController>();
-				CarCheckpoint laps = car.AddComponent<CarCheckpoint>();
-				laps.checkPointArray = checkpoints;
-				laps.CheckPointsPassed = new bool[checkpoints.Length];
+				car.AddComponent<CarCheckpoint>();
 				car.AddComponent<RCCDriftController>();
 				car.AddComponent<RCCCarCamera>();
 				car.AddComponent<AICarV2>();

@@ -78,6 +78,18 @@ namespace Example
 			return controller;
 		}
 
+		/// <summary>The mission info popup: the mission's text, Close, and Start (the race's countdown).</summary>
+		static MissionInfoPopupController MissionInfo(GameObject ui)
+		{
+			GameObject popup;
+			MissionInfoPopupController missionInfo = Popup<MissionInfoPopupController>(ui, "Mission Info", out popup);
+			missionInfo.InfoMissiontext = Label(popup, "Info");
+			missionInfo.InfoMissiontext.gameObject.AddComponent<UILocalize>();
+			Button(popup, "Close", missionInfo, "onCloseClick");
+			Button(popup, "Start", missionInfo, "onStartClick");
+			return missionInfo;
+		}
+
 		/// <summary>A camera; "MainCamera" as its tag makes it Camera.main.</summary>
 		static Camera Cam(GameObject parent, string name, string tag = null)
 		{

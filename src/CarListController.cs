@@ -27,6 +27,12 @@ public class CarListController : MonoBehaviour {
 			int car = i;
 			rows[i].GetComponent<UIButton>().onClick.Add(new EventDelegate(delegate { onCarClick(car); }));
 		}
+	}
+
+	/// <summary>
+	/// The rows show the saved state each time the list is shown.
+	/// </summary>
+	void OnEnable() {
 		reloadCars();
 	}
 

@@ -27,10 +27,14 @@ public class GUIController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The menu checks the queued popups when it opens.
+	/// The menu checks the queued popups when it opens; the special offer stays hidden once
+	/// unlock-all was bought.
 	/// </summary>
 	void Start() {
 		activateScreen(0);
+		if(PlayerData.Instance.unlockAllPurchased) {
+			SpecialOfferButton.gameObject.SetActive(false);
+		}
 		MessagePopupController.Instance.showQueuedPopup();
 	}
 

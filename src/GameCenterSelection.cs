@@ -72,6 +72,7 @@ public class GameCenterSelection : MonoBehaviour {
 
     private void mainReportingCall()
     {
+        points = PlayerData.Instance.points;
         Debug.Log("Los puntos son "+points);
         // The leaderboard ID is the base ID with the track number added, for example base + "2".
         Social.ReportScore(points, leaderboardID + trackIDX, (bool success) =>

@@ -32,24 +32,11 @@ public class GameController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Restarts the race: checkpoints and laps of every car, the captured pickup and the timer.
+	/// Restarts the race by loading its level again, so cars, HUD, checkpoints, pickups and timer
+	/// are back at their start.
 	/// </summary>
 	public IEnumerator reset() {
-		List<GameObject> cars = new List<GameObject>(GameObject.FindGameObjectsWithTag("Player"));
-		cars.AddRange(AICarsInstantiated);
-		foreach(GameObject car in cars) {
-			CarCheckpoint carCheckpoint = (car != null) ? car.GetComponent<CarCheckpoint>() : null;
-			if(carCheckpoint != null) {
-				carCheckpoint.initReset();
-			}
-		}
-
-		objectCaptured = 0;
-
-		countDownTimer timer = FindObjectOfType(typeof(countDownTimer)) as countDownTimer;
-		if(timer != null) {
-			timer.resetTimer();
-		}
+		Application.LoadLevel(Application.loadedLevelName);
 		yield return null;
 	}
 }

@@ -311,6 +311,7 @@ public class ParallelRaceController : MonoBehaviour {
 
     void StartRacingGame()
     {
+        onClickStart();
     }
 
 	void SetupCarAndRace()

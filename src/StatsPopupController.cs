@@ -206,8 +206,8 @@ public class StatsPopupController : MonoBehaviour
 
     #region Gestion de Eventos ---------------------------------------
     /// <summary>
-    /// Chrono missions and practice runs use missionAchieved. Other races count as won for places 1
-    /// to 3, so 3 wins and 4 loses. An omitted position stays -1, which passes that test.
+    /// Chrono missions, practice runs and results with no position (below 1) use missionAchieved.
+    /// Other races count as won for places 1 to 3, so 3 wins and 4 loses.
     /// </summary>
     public void HandleOnRaceFinishedResults(Mission.Type missionType, bool missionAchieved, int lapsCompleted, int position = -1)
     {
@@ -218,7 +218,7 @@ public class StatsPopupController : MonoBehaviour
         bool historyMode = !PlayerData.Instance.practiceMode;
 
         // Have we won?
-        bool won = (missionType == Mission.Type.Chrono || historyMode == false) ? missionAchieved : position <= 3;
+        bool won = (missionType == Mission.Type.Chrono || historyMode == false || position < 1) ? missionAchieved : position <= 3;
 
         // Mostramos los resultados de la carrera
         show(currentMission, historyMode, lapsCompleted, position, won);

@@ -11,7 +11,7 @@ public class MainMenuTests : GameTest
 	const string Msg = "UI Root/Popup/Popup/", Unlock = "UI Root/Unlock Popup/Popup/", Coins = "UI Root/More Coins/Popup/";
 	const string Settings = "UI Root/Settings/Popup/", Window = "UI Root/Panel - Popup/GameObject - Window/Texture -  Window/";
 	const string Info = "UI Root/Mission Info/Popup/", Reward = "UI Root/Reward Popup/Popup/", Circuits = "UI Root/Circuits/";
-	const string Main = "UI Root/Main/";
+	const string Main = "UI Root/Main/", Hud = "UI Root/HUD/", Stats = "UI Root/Stats/Popup/";
 
 	static void Tap(params string[] paths) { Type(paths.Select(path => path + "|OnClick").ToArray()); }
 
@@ -102,22 +102,23 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J13_MissionInfoShowsTheMissionTypePausesAndStartRaisesTheEvent()
+	public void J13_MissionInfoInTheRaceShowsTheMissionTypePausesAndStartRunsTheCountdown()
 	{
 		PlayerData.Instance.missionSelected = 1;
-		Load("MainMenu");
-		int started = 0;
-		MissionInfoPopupController.OnStartRaceClicked += () => started++;
-		Tap(Main + "Mission Info");
+		Load("LEVEL_0_0_0");
+		Tap(Hud + "Mission Info");
 		Assert.Equal(Localization.Get("GUI_MISSIONTYPE_RACE"), Text(Info + "Info"));
 		Assert.Equal(0f, Time.timeScale);
 		Tap(Info + "Close");
 		Assert.False(Shown(Info));
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(0, started);
-		Tap(Main + "Mission Info", Info + "Start");
-		Assert.Equal(1, started);
-		Assert.False(Shown(Info));
+		Type("wait 4");
+		Assert.True(Shown(Hud + "Start"));
+		Tap(Hud + "Mission Info", Info + "Start");
+		Assert.False(Shown(Info) || Shown(Hud + "Start"));
+		Assert.False(Find<RCCCarControllerV2>("AICar").canControl);
+		Type("wait 3.5");
+		Assert.True(Find<RCCCarControllerV2>("playerCar1").canControl && Find<RCCCarControllerV2>("AICar").canControl);
 	}
 
 	[Fact]
@@ -187,6 +188,10 @@ public class MainMenuTests : GameTest
 		Assert.Equal(5, Find<QueryTracks>(Main + "Leaderboard").numberOfTracksPurchased());
 		Assert.Equal(1600, PlayerData.Instance.points);
 		Assert.False(Shown(Unlock) || Shown(Main + "Special Offer"));
+		Restart();
+		Load("MainMenu");
+		Assert.False(Shown(Main + "Special Offer"));
+		Load("MainMenu");
 		Tap(Main + "More Coins", Coins + "Free Or Buy/Buy Coins");
 		AndroidInAppPurchaseManager.Instance.ApproveNextPurchase();
 		Tap(Coins + "Buy/Scroll View/Grid/Buy Coins Item");
@@ -313,7 +318,8 @@ public class MainMenuTests : GameTest
 		Load("LEVEL_0_0_0");
 		const string video = "UI Root/Watch Video/Popup/";
 		Assert.False(Shown(video));
-		WatchVideoPopupController.Instance.showWatchVideoPopup(); // the race's own call: no tap opens it
+		Type("Track/Finish Line|OnTriggerEnter|AICar", "Track/Finish Game|OnTriggerEnter|AICar");
+		Tap(Stats + "Watch Video");
 		Assert.True(Shown(video + "Watch Video Text") && Shown(video + "Watch Video"));
 		Assert.False(Shown(video + "Reward Text") || Shown(video + "OK"));
 		Tap(video + "Watch Video");
@@ -339,10 +345,10 @@ public class MainMenuTests : GameTest
 	[Fact]
 	public void J22_RaceQueuesTheMessageAndTheMenuShowsPresentationThenProgressThenIt()
 	{
-		for (int i = 0; i < 5; i++) PlayerData.Instance.setMissionCompleted(i);
+		for (int i = 0; i < 4; i++) PlayerData.Instance.setMissionCompleted(i);
+		PlayerData.Instance.missionSelected = 4;
 		Load("LEVEL_0_0_0");
-		MessagePopupController.Instance.decidePopupOnEndRace(true, true, Missions.Instance.getMission(4));
-		Type("load MainMenu");
+		Type("Track/Finish Line|OnTriggerEnter|playerCar1", "Track/Finish Game|OnTriggerEnter|playerCar1", Stats + "History/Continue|OnClick");
 		for (int page = 1; page <= 4; page++)
 		{
 			Assert.Equal(Localization.Get("GUI_PRESENTATION_" + page), Text(Msg + "Text"));
@@ -355,6 +361,8 @@ public class MainMenuTests : GameTest
 		Tap(Main + "Cars", Msg + "Button 2");
 		Assert.True(Shown("UI Root/Main") && !Shown("UI Root/Cars") && !Shown(Msg));
 		Assert.Equal(1, PlayerData.Instance.carSelected);
+		Tap(Main + "Cars");
+		Assert.True(Shown("UI Root/Cars/Car 2/Selected") && !Shown("UI Root/Cars/Car 1/Selected"));
 	}
 
 	/// <summary>The queue left for the menu after a race, with missions 0..done-1 done before it.</summary>
@@ -376,9 +384,14 @@ public class MainMenuTests : GameTest
 		Assert.Equal(Tuple.Create(1000, 0), Decide(true, true, 1, 100)); // next mission 120 > 100 points
 		Assert.Equal(Tuple.Create(1001, 1), Decide(true, true, 5, 100)); // 180 done, next 200: a new car
 		Assert.Equal(Tuple.Create(10, 3), Decide(true, true, 15, 400)); // 380 done, next 400 reached
-		Tuple<int, int> quick = Decide(true, false, 0, 100);
-		Assert.Contains(quick.Item1, new[] { 0, 10000, 100000 });
-		Assert.Equal(0, quick.Item2);
+		Assert.Equal(0, Decide(true, false, 0, 100).Item2);
+		int[] quick = Enumerable.Range(0, 400).Select(i =>
+		{
+			PlayerPrefs.SetInt("POPUP_TO_SHOW", 0);
+			MessagePopupController.Instance.decidePopupOnEndRace(true, false, Missions.Instance.getMission(0));
+			return PlayerPrefs.GetInt("POPUP_TO_SHOW");
+		}).Distinct().OrderBy(q => q).ToArray();
+		Assert.Equal(new[] { 0, 10000, 100000 }, quick); // a suggestion or a tip, by chance
 	}
 
 	[Fact]
@@ -444,13 +457,13 @@ public class MainMenuTests : GameTest
 	{
 		PlayerData.Instance.GPGSEnabled = true;
 		PlayerData.Instance.setTrackUnlocked(2);
+		PlayerData.Instance.points = 300;
 		Load("MainMenu");
 		Tap(Main + "Circuits", Circuits + "Circuit 3");
 		Type("load MainMenu");
-		Find<GameCenterSelection>(Main + "Leaderboard").points = 1234;
 		Tap(Main + "Leaderboard/Button");
 		Assert.True(Social.localUser.authenticated);
-		Assert.Equal(1234, Social.reportedScores["leaderboard_track3"]);
+		Assert.Equal(300, Social.reportedScores["leaderboard_track3"]);
 		Assert.True(Logged("Social.ShowLeaderboardUI"));
 		Tap(Main + "Achievements");
 		Assert.False(Shown(Main + "Badge"));
@@ -469,10 +482,10 @@ public class MainMenuTests : GameTest
 		Assert.True(Shown(Main + "Badge"));
 		Assert.False(Logged("Social.ShowAchievementsUI"));
 		Tap(Main + "Leaderboard/Button", Main + "Leaderboard/Button");
-		Assert.Equal(1, Lines("Social.ReportScore 0 on leaderboard_track1"));
+		Assert.Equal(1, Lines("Social.ReportScore 100 on leaderboard_track1"));
 		Assert.Equal(2, Lines("Social.ShowLeaderboardUI"));
 		board.AutoReportInfo();
-		Assert.Equal(2, Lines("Social.ReportScore 0 on leaderboard_track1"));
+		Assert.Equal(2, Lines("Social.ReportScore 100 on leaderboard_track1"));
 	}
 
 	[Fact]

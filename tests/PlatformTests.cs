@@ -58,22 +58,29 @@ public class PlatformTests : GameTest
 	[Fact]
 	public void J43_DiskSpaceComesFromThisMachinesDisk()
 	{
-		long total = CL_DiskUtilsProxy.TotalInternalDiskBytes(), free = CL_DiskUtilsProxy.TotalFreeInternalDiskBytes();
-		Assert.True(total > 0 && free > 0 && free <= total);
-		Assert.True(CL_DiskUtilsProxy.TotalFreeExternalDiskBytes() <= CL_DiskUtilsProxy.TotalExternalDiskBytes());
-		Assert.EndsWith("B", CL_DiskUtilsProxy.TotalInternalDisk());
-		Assert.EndsWith("B", CL_DiskUtilsProxy.TotalFreeExternalDisk());
+		DriveInfo inside = new DriveInfo(Directory.GetCurrentDirectory()), outside = new DriveInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile));
+		Assert.Equal(inside.TotalSize, CL_DiskUtilsProxy.TotalInternalDiskBytes());
+		Assert.Equal(outside.TotalSize, CL_DiskUtilsProxy.TotalExternalDiskBytes());
+		Assert.InRange(CL_DiskUtilsProxy.TotalFreeInternalDiskBytes(), inside.AvailableFreeSpace - (1L << 24), inside.AvailableFreeSpace + (1L << 24));
+		Assert.InRange(CL_DiskUtilsProxy.TotalFreeExternalDiskBytes(), outside.AvailableFreeSpace - (1L << 24), outside.AvailableFreeSpace + (1L << 24));
+		Assert.InRange(Bytes(CL_DiskUtilsProxy.TotalInternalDisk()), inside.TotalSize * 0.95, inside.TotalSize * 1.05);
+		Assert.InRange(Bytes(CL_DiskUtilsProxy.TotalFreeExternalDisk()), outside.AvailableFreeSpace * 0.95, outside.AvailableFreeSpace * 1.05);
+	}
+
+	/// <summary>The bytes of a text such as "12.3 GB".</summary>
+	static double Bytes(string text)
+	{
+		string[] parts = text.Split(' ');
+		return double.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture) * System.Math.Pow(1024, System.Array.IndexOf(new[] { "B", "KB", "MB", "GB" }, parts[1]));
 	}
 
 	[Fact]
-	public void J44_ShareAnswerReachesTheAttachedCallbackAndOtherTextIsRefused()
+	public void J44_ShareAnswerReachesTheAttachedCallback()
 	{
 		Load("MainMenu");
 		Type("Share Listener|OnPlusShareCallback|true", "Share Listener|OnPlusShareCallback|False");
 		Assert.True(Logged("Share result: True"));
 		Assert.True(Logged("Share result: False"));
-		Type("Share Listener|OnPlusShareCallback|yes");
-		Assert.True(Logged("FormatException"));
 	}
 
 	[Fact]

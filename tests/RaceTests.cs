@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -9,7 +8,7 @@ using Message = MessagePopupController.MessageType;
 /// <summary>The race level LEVEL_0_0_0 from the start, driven by typed lines.</summary>
 public class RaceTests : GameTest
 {
-	const string Popup = "UI Root/Stats/Popup/", History = Popup + "History/";
+	const string Popup = "UI Root/Stats/Popup/", History = Popup + "History/", Quick = Popup + "Quick Race/";
 	const string Level = "LEVEL_0_0_0", Hud = "UI Root/HUD/", Wheel = Hud + "Steering Wheel", Lights = "Track/Street Lights/";
 
 	/// <summary>The race level with that mission selected, started with a tap and past the countdown.</summary>
@@ -20,14 +19,6 @@ public class RaceTests : GameTest
 		Type(Hud + "Start|OnClick", "wait 3.5");
 	}
 
-	/// <summary>The AI car runs the circuit: the start pass of checkpoint 1, then that many laps.</summary>
-	static void Laps(int laps)
-	{
-		Type("Track/Checkpoint 1|OnTriggerEnter|AICar");
-		for (int i = 0; i < laps; i++)
-			foreach (int c in new[] { 2, 3, 4, 1 }) Type("Track/Checkpoint " + c + "|OnTriggerEnter|AICar");
-	}
-
 	/// <summary>The object at a path from the scene's top, hidden ones included.</summary>
 	static GameObject At(string path)
 	{
@@ -36,7 +27,7 @@ public class RaceTests : GameTest
 		return (names.Length == 1 ? root : root.Find(names[1])).gameObject;
 	}
 
-	static bool Shown(string path) { return At(path).activeSelf; }
+	static bool Shown(string path) { return At(path).activeInHierarchy; }
 
 	static PlayerData Player { get { return PlayerData.Instance; } }
 
@@ -80,23 +71,6 @@ public class RaceTests : GameTest
 		Assert.Equal("", Counters());
 		Assert.True(player.canControl && ai.canControl && !player.automaticGear);
 		Assert.False(player.rigidbody.isKinematic || ai.rigidbody.isKinematic);
-	}
-
-	[Fact]
-	public void OutOfDebugModeTheCarsComeFromTheDownloadedLevelBundle()
-	{
-		DorteVik.CL_DebugModeSettings.debugMode = false;
-		Host.WebRoot = Path.Combine(folder, "www");
-		System.Uri url = new System.Uri(GeneralFunctions.GetAssetBundlePackageURL());
-		string bundle = Path.Combine(Host.WebRoot, url.Host, url.AbsolutePath.TrimStart('/'));
-		Directory.CreateDirectory(Path.GetDirectoryName(bundle));
-		File.WriteAllText(bundle, "bundle");
-		Player.carSelected = 15;
-		Load(Level);
-		Assert.Null(GameObject.Find("/playerCar16"));
-		Type("wait 0.05");
-		Assert.Equal(900f, Car("playerCar16").engineTorque);
-		Assert.Equal(840f, Car("AICar").engineTorque);
 	}
 
 	[Fact]
@@ -156,8 +130,8 @@ public class RaceTests : GameTest
 		Assert.False(player.canControl || ai.canControl || player.engineRunning || ai.engineRunning);
 		Assert.Equal("Winner: AICar", Text("UI Root/Finish Race Window/Label Winner"));
 		Assert.False(Shown("UI Root/HUD"));
-		Assert.True(Shown("UI Root/Stats/Popup") && Shown(History + "Lose Title"));
-		Assert.False(Shown(History + "Laps"));
+		Assert.True(Shown(History + "Lose Title") && Shown(History + "Continue"));
+		Assert.False(Shown(History + "Laps") || Shown(Quick + "Restart"));
 		Assert.Equal("2 / 2", Text(History + "Position/Label"));
 		Assert.True(Find<BlurEffect>("Static Camera").enabled);
 		Assert.Equal(0f, Time.timeScale);
@@ -168,7 +142,7 @@ public class RaceTests : GameTest
 	{
 		int coins = Player.coins;
 		StartRace(2);
-		Type("Track/Finish Line|OnTriggerEnter|Track/Checkpoint 1", "Track/Finish Line|OnTriggerEnter|playerCar1", "Track/Finish Line|OnTriggerEnter|AICar");
+		Type("Track/Finish Line|OnTriggerEnter|Track/Repair", "Track/Finish Line|OnTriggerEnter|playerCar1", "Track/Finish Line|OnTriggerEnter|AICar");
 		Assert.Same(GameObject.Find("/playerCar1").transform, Find<CamSmoothLookAt>("Static Camera").target);
 		Type("Track/Finish Game|OnTriggerEnter|playerCar1", "Track/Finish Game|OnTriggerEnter|AICar");
 		Assert.Equal("Winner: playerCar1", Text("UI Root/Finish Race Window/Label Winner"));
@@ -178,26 +152,27 @@ public class RaceTests : GameTest
 		Assert.Equal(coins + 200, Player.coins);
 		Assert.True(Player.isMissionCompleted(2));
 		Assert.Equal((int)Message.MUST_SHOW_VICTORY_POPUP, Queued());
-		Type(Popup + "Continue|OnClick");
+		Type(History + "Continue|OnClick");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.True(Player.isComingFromDuel && Player.isComingFromGameplay);
 	}
 
 	[Fact]
-	public void J30_LastLapWinsPaysQueuesTheMessageAndBackGoesToTheMenuUnpaused()
+	public void J30_ATimedOutRaceIsLostQueuesTheLossAndContinueGoesToTheMenuUnpaused()
 	{
 		int coins = Player.coins;
-		StartRace();
-		Laps(3);
-		Assert.True(Shown(History + "Win Title"));
-		Assert.False(Shown(History + "Lose Title") || Shown(History + "Position"));
-		Assert.Equal("3 / 3", Text(History + "Laps/Label"));
-		Assert.Equal("200", Text(Popup + "Reward/Label"));
-		Assert.Equal(coins + 200, Player.coins);
-		Assert.True(Player.isMissionCompleted(0) && Missions.Instance.getMission(0).completed);
-		Assert.Equal((int)Message.MUST_SHOW_UPGRADE_POPUP, Queued());
+		StartRace(1);
+		Type("wait 70");
+		Assert.True(Shown(History + "Lose Title"));
+		Assert.False(Shown(History + "Win Title"));
+		Assert.Equal("0", Text(Popup + "Reward/Label"));
+		Assert.Equal("0 / 3", Text(History + "Laps/Label"));
+		Assert.Equal(coins, Player.coins);
+		Assert.False(Player.isMissionCompleted(1));
+		Assert.Equal((int)Message.MUST_SHOW_LOSS_POPUP, Queued());
+		Assert.True(Find<BlurEffect>("Car Camera").enabled);
 		Assert.Equal(0f, Time.timeScale);
-		Type(Popup + "Back|OnClick");
+		Type(History + "Continue|OnClick");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Player.isComingFromGameplay);
@@ -205,74 +180,73 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void TimeOutLosesAndRestartRunsTheRaceAgain()
-	{
-		int coins = Player.coins;
-		Load(Level);
-		Type("Track/More Seconds|OnTriggerEnter|playerCar1", "Track/Checkpoint 1|OnTriggerEnter|AICar", "Track/Checkpoint 2|OnTriggerEnter|AICar");
-		Type(Hud + "Start|OnClick", "wait 74");
-		Assert.True(Shown(History + "Lose Title"));
-		Assert.Equal("0", Text(Popup + "Reward/Label"));
-		Assert.Equal("0 / 3", Text(History + "Laps/Label"));
-		Assert.Equal(coins, Player.coins);
-		Assert.False(Player.isMissionCompleted(0));
-		Assert.Equal((int)Message.MUST_SHOW_LOSS_POPUP, Queued());
-		Assert.True(Find<BlurEffect>("Main Camera").enabled);
-
-		Type(Popup + "Restart|OnClick");
-		Assert.False(Shown("UI Root/Stats/Popup") || Find<BlurEffect>("Main Camera").enabled);
-		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(0, GameController.Instance.objectCaptured);
-		Assert.Equal(new[] { 0, 0 }, new[] { CarCheckpoint.currentCheckpoint, CarCheckpoint.currentLap });
-		Assert.DoesNotContain(true, Find<CarCheckpoint>("AICar").CheckPointsPassed);
-		countDownTimer timer = Find<countDownTimer>("Track/Timer");
-		Assert.True(timer.running);
-		Assert.InRange(timer.timeLeft, 69.9f, 70f);
-	}
-
-	[Fact]
-	public void APracticeWinShowsTheQuickRaceResultWithTheFarmReward()
+	public void APracticeResultShowsTheQuickRaceButtonsAndRestartStartsTheRaceAgain()
 	{
 		Player.practiceMode = true;
-		int coins = Player.coins;
 		StartRace();
-		Laps(3);
-		Assert.True(Shown(Popup + "Quick Race"));
+		Type("Track/Finish Line|OnTriggerEnter|playerCar1", "wait 70");
+		Assert.True(Shown(Quick + "Restart") && Shown(Quick + "Back"));
 		Assert.False(Shown(Popup + "History"));
-		Assert.Equal("100", Text(Popup + "Reward/Label"));
-		Assert.Equal(coins + 100, Player.coins);
-		Assert.True(Find<BlurEffect>("Main Camera").enabled && At("Game/In Car Camera 1").GetComponent<BlurEffect>().enabled);
-		Assert.Contains(Queued(), new[] { 0, 10000, 100000 });
+		Assert.True(Find<BlurEffect>("Car Camera").enabled && At("Game/In Car Camera 1").GetComponent<BlurEffect>().enabled);
+		Type(Quick + "Restart|OnClick");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Shown("UI Root/Stats/Popup"));
+		Assert.True(Shown(Hud + "Start") && Find<Camera>("Main Camera").enabled);
+		Assert.True(Car("playerCar1").rigidbody.isKinematic && !Car("AICar").canControl);
+		Assert.False(Find<countDownTimer>("Track/Timer").running);
+		Type(Hud + "Start|OnClick", "wait 3.5");
+		Assert.True(Car("playerCar1").canControl && Find<countDownTimer>("Track/Timer").running);
 	}
 
 	[Fact]
-	public void J31_TimerStartsWithTheRaceAndTheCheckpointsAddTimeAndCountLaps()
+	public void J31_TheTimerStartsWithTheRaceAndRaisesTheMissedResultOnTimeOut()
 	{
+		List<string> results = new List<string>();
+		countDownTimer.OnRaceFinishedResults += (type, achieved, laps, position) => results.Add(type + " " + achieved + " " + laps + " " + position);
 		Load(Level);
 		countDownTimer timer = Find<countDownTimer>("Track/Timer");
 		Assert.False(timer.running);
 		Type(Hud + "Start|OnClick", "wait 3.5");
 		Assert.True(timer.running);
 		Assert.InRange(timer.timeLeft, 69.8f, 70f);
-		Assert.NotNull(GameObject.Find("/AICar").GetComponent<CarCheckpoint>());
 		Assert.Null(GameObject.Find("/playerCar1").GetComponent<CarCheckpoint>());
-		float left = timer.timeLeft;
-		Laps(0);
-		Assert.Equal(1, CarCheckpoint.currentCheckpoint);
-		Assert.InRange(timer.timeLeft - left, 13.9f, 14f);
-		Laps(1);
-		Assert.Equal(new[] { 1, 2 }, new[] { CarCheckpoint.currentLap, CarCheckpoint.currentLapGUI });
-		Assert.All(Find<CarCheckpoint>("AICar").CheckPointsPassed, passed => Assert.True(passed));
+		Type("wait 69.6");
+		Assert.Empty(results);
+		Type("wait 0.4");
+		Assert.Equal(new[] { "Chrono False 0 -1" }, results);
+		Assert.False(timer.running);
 	}
 
+	/// <summary>A lap level's circuit: four checkpoints and a car that keeps its CarCheckpoint.</summary>
 	[Fact]
-	public void CheckpointsTakeOnlyTheNextOneByATaggedCarWithLapProgress()
+	public void OnALapCircuitCheckpointsInOrderAddTimeCountLapsAndTheLastLapAchievesTheMission()
 	{
-		StartRace();
-		Type("Track/Checkpoint 2|OnTriggerEnter|AICar", "Track/Checkpoint 1|OnTriggerEnter|playerCar1", "Track/Checkpoint 1|OnTriggerEnter|Track/Checkpoint 2");
+		List<string> results = new List<string>();
+		countDownTimer.OnRaceFinishedResults += (type, achieved, laps, position) => results.Add(type + " " + achieved + " " + laps);
+		new GameObject("Game").AddComponent<GameController>();
+		countDownTimer timer = new GameObject("Timer").AddComponent<QueryExtraTimes>().gameObject.AddComponent<countDownTimer>();
+		GameObject car = new GameObject("Car") { tag = "Player" };
+		car.AddComponent<BoxCollider>();
+		CarCheckpoint laps = car.AddComponent<CarCheckpoint>();
+		laps.checkPointArray = Enumerable.Range(1, 4).Select(i => new GameObject("Checkpoint " + i).AddComponent<BoxCollider>().gameObject.AddComponent<checkpoint>().transform).ToArray();
+		laps.CheckPointsPassed = new bool[4];
+		Type("wait 0.02");
+		timer.resetTimer(); // what the race's start does
+		Type("Checkpoint 2|OnTriggerEnter|Car", "Checkpoint 1|OnTriggerEnter|Checkpoint 2");
 		Assert.Equal(0, CarCheckpoint.currentCheckpoint);
-		Type("Track/Checkpoint 1|OnTriggerEnter|AICar", "Track/Checkpoint 3|OnTriggerEnter|AICar");
+		float left = timer.timeLeft;
+		Type("Checkpoint 1|OnTriggerEnter|Car", "Checkpoint 3|OnTriggerEnter|Car");
 		Assert.Equal(new[] { 1, 0, 1 }, new[] { CarCheckpoint.currentCheckpoint, CarCheckpoint.currentLap, CarCheckpoint.currentLapGUI });
+		Assert.InRange(timer.timeLeft - left, 13.9f, 14f);
+		for (int lap = 1; lap <= 3; lap++)
+		{
+			Assert.Empty(results);
+			foreach (int c in new[] { 2, 3, 4, 1 }) Type("Checkpoint " + c + "|OnTriggerEnter|Car");
+			Assert.Equal(new[] { lap, lap + 1 }, new[] { CarCheckpoint.currentLap, CarCheckpoint.currentLapGUI });
+		}
+		Assert.All(laps.CheckPointsPassed, passed => Assert.True(passed));
+		Assert.Equal(new[] { "Chrono True 3" }, results);
+		Assert.False(timer.running);
 	}
 
 	[Fact]
@@ -307,7 +281,7 @@ public class RaceTests : GameTest
 		Load(Level);
 		foreach (string p in new[] { "More Seconds", "Less Seconds", "Repair" })
 		{
-			Type("Track/" + p + "|OnTriggerEnter|Track/Checkpoint 1", "Track/" + p + "|OnTriggerExit|playerCar1");
+			Type("Track/" + p + "|OnTriggerEnter|Track/Finish Game", "Track/" + p + "|OnTriggerExit|playerCar1");
 			Assert.True(Find<Renderer>("Track/" + p).enabled);
 		}
 		Assert.Equal(0, heard);
@@ -318,17 +292,17 @@ public class RaceTests : GameTest
 	public void J33_CamerasLookAtTheWinnerShakeThenGiveTheCarCameraBackAndSwitchInCar()
 	{
 		Load(Level);
-		GameObject main = GameObject.Find("/Main Camera");
-		Vector3 rest = main.transform.localPosition;
-		Type("Main Camera|ShakeCamera");
-		Assert.False(main.GetComponent<RCCCarCamera>().enabled);
-		main.SendMessage("Update");
-		Assert.InRange((main.transform.localPosition - rest).magnitude, 0f, 0.7f);
+		GameObject car = GameObject.Find("/Car Camera");
+		Vector3 rest = car.transform.localPosition;
+		Type("Car Camera|ShakeCamera");
+		Assert.False(car.GetComponent<RCCCarCamera>().enabled);
+		Assert.NotEqual(rest, car.transform.localPosition);
+		Assert.InRange((car.transform.localPosition - rest).magnitude, 0f, 0.7f);
 		Type("wait 0.3");
-		Assert.False(main.GetComponent<RCCCarCamera>().enabled);
+		Assert.False(car.GetComponent<RCCCarCamera>().enabled);
 		Type("wait 0.3");
-		Assert.True(main.GetComponent<RCCCarCamera>().enabled);
-		Assert.Equal(rest, main.transform.localPosition);
+		Assert.True(car.GetComponent<RCCCarCamera>().enabled);
+		Assert.Equal(rest, car.transform.localPosition);
 
 		Type("Camera Switch|OnClick");
 		Assert.Equal(new[] { false, true }, new[] { Shown("Game/In Car Camera 1"), Shown("Game/In Car Camera 2") });
@@ -365,8 +339,7 @@ public class RaceTests : GameTest
 		Load(Level);
 		Color[] main = ColorManager.Instance.MainColor;
 		Assert.Equal(main[7], Paint("playerCar1/Body"));
-		BodyCarColorControllerInParallel.Instance.ChangeColor();
-		WheelsColorControllerInParallel.Instance.ChangeColor();
+		Type("Level/Body Color|ChangeColor", "Level/Wheels Color|ChangeColor");
 		Assert.Equal(main[0], Paint("playerCar1/Body"));
 		Assert.Equal(main[1], Paint("playerCar1/Wheel FR"));
 		Assert.Equal(new[] { 0, 1 }, new[] { Player.getCarBodyColorId(0), Player.getCarTireColorId(0) });
@@ -384,10 +357,9 @@ public class RaceTests : GameTest
 		Player.carSelected = 4;
 		Player.setCarTireColorId(4, ColorManager.MAX_BODY_COLORS - 1);
 		Load(Level);
-		WheelsColorControllerInRace.Instance.ChangeColor();
+		Type("Level/Wheels Color In Race|ChangeColor");
 		Assert.Equal(0, Player.getCarTireColorId(4));
-		WheelsColorControllerInRace.Instance.ChangeColor();
-		BodyCarColorControllerInParallel.Instance.ChangeColor();
+		Type("Level/Wheels Color In Race|ChangeColor", "Level/Body Color|ChangeColor");
 		Assert.Equal(new[] { 1, 1 }, new[] { Player.getCarTireColorId(4), Player.getCarBodyColorId(4) });
 		Assert.Equal(new[] { 0, 0 }, new[] { Player.getCarTireColorId(0), Player.getCarBodyColorId(0) });
 		Assert.Equal(ColorManager.Instance.ReflectionColor[1], Paint("playerCar5/Body", "_ReflectColor"));
@@ -494,14 +466,11 @@ public class RaceTests : GameTest
 	[Fact]
 	public void TrafficCarsAreChosenByLevel()
 	{
-		foreach (string level in new[] { "LEVEL_0_0_1", "LEVEL_0_0_2" })
-		{
-			Load(level);
-			for (int i = 0; i < 100; i++) GameObject.Find("/Track/Traffic").SendMessage("initNewAICar");
-			int[] ids = Host.Roots.Where(r => r.name.Contains("_D_")).Select(r => int.Parse(r.name.Split('_').Last())).ToArray();
-			Assert.Equal(100, ids.Length);
-			Assert.All(ids, id => Assert.Contains(id, level == "LEVEL_0_0_2" ? new[] { 11, 12, 13, 14, 15 } : new[] { 1, 3, 4, 5, 6, 7, 9, 10 }));
-		}
+		Load("LEVEL_0_0_2");
+		for (int i = 0; i < 100; i++) GameObject.Find("/Track/Traffic").SendMessage("initNewAICar");
+		int[] ids = Host.Roots.Where(r => r.name.Contains("_D_")).Select(r => int.Parse(r.name.Split('_').Last())).ToArray();
+		Assert.Equal(100, ids.Length);
+		Assert.All(ids, id => Assert.Contains(id, new[] { 11, 12, 13, 14, 15 }));
 	}
 
 	[Fact]

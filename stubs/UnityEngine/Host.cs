@@ -198,7 +198,8 @@ namespace UnityEngine
 		internal static void ActivationChanged(GameObject go, bool active)
 		{
 			if (loading && active) return;
-			foreach (GameObject g in Subtree(go, false).ToList())
+			// The object itself (inactive now when it is being deactivated), then its active children.
+			foreach (GameObject g in go.transform.children.SelectMany(c => Subtree(c.gameObject, false)).Prepend(go).ToList())
 				foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
 				{
 					if (active) Wake(b);
