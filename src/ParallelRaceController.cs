@@ -309,9 +309,14 @@ public class ParallelRaceController : MonoBehaviour {
         RCCCarPlayerController.canControl = false;
     }
 
+    /// <summary>
+    /// Runs the countdown while the start button still waits for it; once started, the race goes on.
+    /// </summary>
     void StartRacingGame()
     {
-        onClickStart();
+        if (startRaceAcceleratorButton.gameObject.activeSelf) {
+            onClickStart();
+        }
     }
 
 	void SetupCarAndRace()

@@ -119,6 +119,11 @@ public class MainMenuTests : GameTest
 		Assert.False(Find<RCCCarControllerV2>("AICar").canControl);
 		Type("wait 3.5");
 		Assert.True(Find<RCCCarControllerV2>("playerCar1").canControl && Find<RCCCarControllerV2>("AICar").canControl);
+		Type("wait 5");
+		Tap(Hud + "Mission Info", Info + "Start");
+		Type("wait 0.5");
+		Assert.False(Find<UISprite>(Hud + "Counter 3").enabled);
+		Assert.InRange(Find<countDownTimer>("Track/Timer").timeLeft, 60f, 65f);
 	}
 
 	[Fact]

@@ -11,7 +11,7 @@ public class PlatformTests : GameTest
 	{
 		Load("AdsDemo");
 		Assert.Contains("label: Ad status: Ads Succeded", Host.Drawn);
-		Type("gui Manual Refresh", "wait 0.02");
+		Type("gui Manual Refresh");
 		Assert.Contains("label: Ad status: Refreshed", Host.Drawn);
 		Assert.False(Host.QuitRequested);
 		Type("key Escape");

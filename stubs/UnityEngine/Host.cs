@@ -108,8 +108,15 @@ namespace UnityEngine
 				if (coroutines.Contains(c) && c.frame < Time.frameCount && Ready(c)) Step(c);
 			foreach (MonoBehaviour b in Behaviours().ToList()) if (IsLive(b)) Call(b, "LateUpdate");
 			Drawn.Clear();
+			bool clicked = guiClick != null;
 			foreach (MonoBehaviour b in Behaviours().ToList()) if (IsLive(b)) { Call(b, "OnGUI"); Call(b, "OnDrawGizmos"); }
-			guiClick = null;
+			if (clicked)
+			{
+				// the click was an input event; the repaint after it draws what the click changed
+				guiClick = null;
+				Drawn.Clear();
+				foreach (MonoBehaviour b in Behaviours().ToList()) if (IsLive(b)) Call(b, "OnGUI");
+			}
 			foreach (Coroutine c in coroutines.ToList())
 				if (coroutines.Contains(c) && c.waitFor is WaitForEndOfFrame) Step(c);
 			foreach (Object o in toDestroy.ToList()) DestroyNow(o);
