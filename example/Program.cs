@@ -1,6 +1,7 @@
 // The start: the host's part that the engine plays for the game. It builds the scene named on the
 // command line, steps frames, and turns each typed line into the engine's input:
-//   PATH|MESSAGE[|ARG]  send MESSAGE to the object at PATH (a tap is PATH|OnClick); ARG is
+//   PATH|MESSAGE[|ARG]  send MESSAGE to the object at PATH (a tap is PATH|OnClick; NAME#N in a path
+//                       is the N-th object of that name); ARG is
 //                       an int, a float, true/false, a Vector2 "x,y", the collider of the object at
 //                       that path, or text
 //   key NAME            press a key (down in one frame, up in the next)
@@ -9,8 +10,10 @@
 //   show                list the active objects with their texts, and what OnGUI drew
 //   load SCENE          load another scene
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 namespace Example
@@ -83,15 +86,25 @@ namespace Example
 			return text;
 		}
 
-		/// <summary>The object at a "/"-path from the scene's top, hidden ones included.</summary>
+		/// <summary>
+		/// The object at a "/"-path from the scene's top, hidden ones included; "NAME#N" is the N-th
+		/// of the objects named NAME there (rows of a list share one name).
+		/// </summary>
 		static GameObject At(string path)
 		{
-			string[] names = path.Split(new[] { '/' }, 2);
-			foreach (GameObject root in Host.Roots)
+			Transform found = Below(Host.Roots.Select(root => root.transform), path.Split('/'), 0);
+			return found != null ? found.gameObject : null;
+		}
+
+		static Transform Below(IEnumerable<Transform> level, string[] names, int depth)
+		{
+			string[] name = names[depth].Split('#');
+			IEnumerable<Transform> named = level.Where(t => t.name == name[0]);
+			if (name.Length > 1) named = named.Skip(int.Parse(name[1]) - 1).Take(1);
+			foreach (Transform t in named)
 			{
-				if (root.name != names[0]) continue;
-				Transform found = names.Length == 1 ? root.transform : root.transform.Find(names[1]);
-				if (found != null) return found.gameObject;
+				Transform found = depth + 1 == names.Length ? t : Below(Enumerable.Range(0, t.childCount).Select(t.GetChild), names, depth + 1);
+				if (found != null) return found;
 			}
 			return null;
 		}

@@ -93,9 +93,9 @@ public class MainMenuTests : GameTest
 			Assert.Equal(i == 1, rows[i].selectedBackground.gameObject.activeSelf);
 		}
 		Assert.True(rows[3].levelAvailableLabel.gameObject.activeSelf && rows[5].levelUnavailableLabel.gameObject.activeSelf);
-		Tap("UI Root/Missions/Grid/Mission Item");
-		Assert.Equal(16, PlayerData.Instance.missionSelected);
-		Assert.Equal(new[] { true }.Concat(Enumerable.Repeat(false, 15)), rows.Select(r => r.selectedBackground.gameObject.activeSelf));
+		Tap("UI Root/Missions/Grid/Mission Item#4");
+		Assert.Equal(19, PlayerData.Instance.missionSelected);
+		Assert.Equal(Enumerable.Range(0, 16).Select(i => i == 3), rows.Select(r => r.selectedBackground.gameObject.activeSelf));
 		Tap("UI Root/Missions/Tab 1");
 		Assert.True(Shown("UI Root/Missions/Tab 1/Selected") && !Shown("UI Root/Missions/Tab 2/Selected"));
 		Assert.Equal(Missions.Instance.getMissionsForPhase(0, 0).Select(m => m.title), grid.GetChildList().Select(t => t.GetComponent<CircuitMissionItem>().titleLabel.text));
