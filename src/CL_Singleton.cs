@@ -28,8 +28,8 @@ public abstract class CL_Singleton<T> : MonoBehaviour where T : MonoBehaviour
 	{
 		get 
 		{
-			// Once any instance has been destroyed or the application quits, this returns null
-			// from then on and never recreates the object.
+			// Once the application quits, this returns null from then on and never recreates the
+			// object.
 			if (applicationIsQuitting)
 				return null;
 
@@ -89,7 +89,6 @@ public abstract class CL_Singleton<T> : MonoBehaviour where T : MonoBehaviour
 	protected void OnDestroy()
 	{
 		_instance = null;
-		applicationIsQuitting = true;
 	}
 
 	/// <summary>

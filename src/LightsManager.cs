@@ -12,12 +12,14 @@ public class LightsManager : MonoBehaviour {
 	/// names are passed as strings, so renaming them breaks these calls.
 	/// </summary>
 	public void SwitchOnLights () {
+		CancelInvoke("ColdingLights");
 		if (FrontLights.Length>0)
 			InvokeRepeating("WarmingLights",0.2f,0.03f);
 			
 	}
 	
 	public void SwitchOffLights () {
+		CancelInvoke("WarmingLights");
 		if (FrontLights.Length>0)
 			InvokeRepeating("ColdingLights",0.2f,0.03f);		
 	}

@@ -74,6 +74,9 @@ public class MissionInfoPopupController : MonoBehaviour {
 			case Mission.Type.Race :	
 				InfoMissiontext.GetComponent<UILocalize>().key = "GUI_MISSIONTYPE_RACE";
 				break;
+			case Mission.Type.Duel :
+				InfoMissiontext.GetComponent<UILocalize>().key = "GUI_MISSIONTYPE_DUEL";
+				break;
 			}
 		}
 	}

@@ -249,14 +249,18 @@ public class MoreCoinsPopupController : CL_MonoSingleton<MoreCoinsPopupControlle
 				}
 			}
 		}
+		www.Dispose();
 	}
 
 	private IEnumerator loadRewardedGameTexture(RewardedGame game, string imageUrl) {
 		WWW www = new WWW(imageUrl);
 		yield return www;
 		
-		game.imageTexture = www.texture;
-		Debug.Log("Loaded texture for RewardedGame " + game.name);
+		if(www.error == null) {
+			game.imageTexture = www.texture;
+			Debug.Log("Loaded texture for RewardedGame " + game.name);
+		}
+		www.Dispose();
 	}
 
 	private void onInstallGridReposition() {

@@ -177,8 +177,12 @@ public class StatsPopupController : MonoBehaviour
 	}
 	
 	public void onRestartClick() {
-        _cameraOutGameObject.GetComponent<BlurEffect>().enabled = false;
-        _cameraInGameObject.GetComponent<BlurEffect>().enabled = false;
+        if (!PlayerData.Instance.practiceMode && _mission.type == Mission.Type.Duel) {
+            _cameraDuelGameObject.GetComponent<BlurEffect>().enabled = false;
+        } else {
+            _cameraOutGameObject.GetComponent<BlurEffect>().enabled = false;
+            _cameraInGameObject.GetComponent<BlurEffect>().enabled = false;
+        }
         		
 		_popup.SetActive(false);
 		

@@ -17,13 +17,16 @@ public class testController : MonoBehaviour {
 	void Update () {
 		if(Input.GetKeyDown(KeyCode.Escape)) {
 			// A press with no popup showing opens it and blocks this branch for 0.75 seconds.
-			// Other presses take the else branch.
+			// Other presses close a showing popup, or show it again.
 			if(!_escapeKeyPressedRecently && !_exitPopup.isPopupEnabled()) {
 				Debug.Log("ESCAPE: showPopup()");
 				_escapeKeyPressedRecently = true;
 				StartCoroutine(enableEscapeKeyDelayed(_TIME_TO_ENABLE_ESCAPE_KEY));
 
 				_exitPopup.showPopup();
+			}
+			else if(_exitPopup.isPopupEnabled()) {
+				_exitPopup.closePopup();
 			}
 			else {
 				_exitPopup.showPopup();

@@ -105,8 +105,13 @@ public class zzTransparencyCapture {
 
         // Alpha comes from the red channel only. Red 0.3 on black and 0.7 on white gives 1 + 0.3 -
         // 0.7 = 0.6, and colour 0.3 / 0.6 = 0.5. Identical values on both backgrounds give alpha
-        // 1.
+        // 1. A pixel that shows only the background (black, then white) gives alpha 0 and is clear.
         float   lAlpha = getAlpha(pColorWhenBlack.r, pColorWhenWhite.r);
+
+        if (lAlpha <= 0.0f) {
+
+            return Color.clear;
+        }
 
 
         return new Color(pColorWhenBlack.r / lAlpha, pColorWhenBlack.g / lAlpha, pColorWhenBlack.b / lAlpha, lAlpha);

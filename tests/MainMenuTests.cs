@@ -277,6 +277,8 @@ public class MainMenuTests : GameTest
 	public void J18_RateUsShowsTheRewardAddsItMarksRatedAndOpensTheStore()
 	{
 		Load("MainMenu");
+		new GameObject("Game Settings").AddComponent<GameSettings>(); // settings that the scene holds
+		Type("load MainMenu");
 		Tap(Main + "Rate Us");
 		Assert.Equal("x200", Text("UI Root/Rate Us/Popup/Reward"));
 		Tap("UI Root/Rate Us/Popup/Rate");

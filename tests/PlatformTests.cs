@@ -101,6 +101,7 @@ public class PlatformTests : GameTest
 			Assert.Equal(12, car[23]);
 			Assert.Equal(6, car[25]);
 		}
+		Assert.Equal(Color.clear, zzTransparencyCapture.captureScreenshot().GetPixel(0, 0)); // the background alone is clear
 		Assert.True(GameObject.Find("/Cars/playerCar16").activeSelf);
 		Assert.Null(GameObject.Find("/Cars/playerCar15"));
 	}
