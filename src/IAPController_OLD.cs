@@ -100,12 +100,12 @@ public class IAPController_OLD : MonoBehaviour {
 		PlayerData.Instance.unlockAllPurchased = true;
 		
 		// Desbloqueamos todos los cochs del PlayerData
-		for(int i=0; i<16; i++) {
+		for(int i=0; i<BagConstants.MAX_NUMBER_PLAYERCARS; i++) {
 			PlayerData.Instance.setCarUnlocked(i);
 		}
 		
 		// Desbloqueamos todos los circuitos del PlayerData
-		for(int i=0; i<5; i++) {
+		for(int i=0; i<BagConstants.MAX_NUMBER_TRACKS; i++) {
 			PlayerData.Instance.setTrackUnlocked(i);
 		}
 		

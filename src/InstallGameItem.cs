@@ -16,7 +16,7 @@ public class InstallGameItem : MonoBehaviour {
 		_game = game;
 
 		titleLabel.text = game.name;
-		rewardLabel.text = "x" + 100;
+		rewardLabel.text = "x" + BagConstants.REWARD_INSTALL_GAME_COINS;
 
 		if(game.imageTexture != null) {
 			iconTexture.mainTexture = game.imageTexture;
@@ -43,7 +43,7 @@ public class InstallGameItem : MonoBehaviour {
 				PlayerData.Instance.setReceivedGameReward(_game.appId);
 
 				// Damos los coins de premio
-				PlayerData.Instance.coins += 100;
+				PlayerData.Instance.coins += BagConstants.REWARD_INSTALL_GAME_COINS;
 				
 				// Mostramos el popup de premio
 				RewardPopupController.Instance.show();

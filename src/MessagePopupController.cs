@@ -147,7 +147,7 @@ public class MessagePopupController : MonoBehaviour {
 		int apertures = Missions.Instance.getNextMission().levelRequired / 100;
 		int carSetup = apertures - 1;
 
-		if(carSetup >= 0 && carSetup < 16) {
+		if(carSetup >= 0 && carSetup < BagConstants.MAX_NUMBER_PLAYERCARS) {
 			PlayerData.Instance.carSelected = carSetup;
 		}
 	}

@@ -42,8 +42,8 @@ public class MoreCoinsPopupController : CL_MonoSingleton<MoreCoinsPopupControlle
 
 		#if UNITY_ANDROID || UNITY_IOS
 			// Establecemos los textos de premio
-			videoRewardLabel.text = "x" + 100;
-			installRewardLabel.text = "x" + 100;
+			videoRewardLabel.text = "x" + BagConstants.REWARD_VIDEO_COINS;
+			installRewardLabel.text = "x" + BagConstants.REWARD_INSTALL_GAME_COINS;
 
 			// Iniciamos el proceso para descargas los juegos
 			StartCoroutine(getRewardedGames());
@@ -171,7 +171,7 @@ public class MoreCoinsPopupController : CL_MonoSingleton<MoreCoinsPopupControlle
 
 	private void showRewardPopup() {
 			// Damos los coins de premio
-			PlayerData.Instance.coins += 100;
+			PlayerData.Instance.coins += BagConstants.REWARD_VIDEO_COINS;
 			
 			// Mostramos el popup de premio
 			RewardPopupController.Instance.show();

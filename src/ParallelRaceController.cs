@@ -241,7 +241,7 @@ public class ParallelRaceController : MonoBehaviour {
         }
 		// Both prefab arrays hold 16 entries and are indexed by carSelected, so carSelected must
 		// be between 0 and 15.
-		AICars = new GameObject[16];
+		AICars = new GameObject[BagConstants.MAX_NUMBER_AICARS];
       
 		GearShiftIndicator = GameObject.FindGameObjectWithTag("GearShiftIndicator");
 		GearShiftIndicatorOutOfPerfect = GameObject.FindGameObjectWithTag("GearShiftIndicatorOutOfPerfect");
@@ -276,7 +276,7 @@ public class ParallelRaceController : MonoBehaviour {
 
         Resources.UnloadUnusedAssets ();
 
-        playerCars = new GameObject[16];
+        playerCars = new GameObject[BagConstants.MAX_NUMBER_PLAYERCARS];
 		// The player car is built first so SetTunningParts finds its body by tag. The AI copy
 		// comes from the same prefab and does not exist yet.
 		initCarPlayer();

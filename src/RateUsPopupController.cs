@@ -31,9 +31,8 @@ public class RateUsPopupController : MonoBehaviour {
 	private GameObject _popup;
 	
 	public void showPopup() {
-		// Shows the same 200 coins that onRateUsClick grants, so the two values must change
-		// together.
-		goldRewardLabel.text = "x"+200.ToString();
+		// Shows the coins that onRateUsClick grants.
+		goldRewardLabel.text = "x"+BagConstants.REWARD_COINS_RATE_US.ToString();
 		GUISoundController.Instance.playNotificationSound();
 		_popup.SetActive(true);
 	}
@@ -47,7 +46,7 @@ public class RateUsPopupController : MonoBehaviour {
 		closePopup();
 		// Coins and the rated flag are set before the platform check, so they apply even when no
 		// store page is opened.
-		PlayerData.Instance.coins += 200;
+		PlayerData.Instance.coins += BagConstants.REWARD_COINS_RATE_US;
 		PlayerData.Instance.rated = true;
 		string rateUrl = string.Empty;
 		// The macOS editor uses the Android link; unlisted platforms return without opening

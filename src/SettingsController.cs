@@ -145,8 +145,8 @@ public class SettingsController : MonoBehaviour {
 	void OnCloseUpdateCoins()
 	{
 		Debug.Log("Coins Added");
-		// Same 200-coin reward as the rate-us popup.
-		PlayerData.Instance.coins += 200;
+		// Same reward as the rate-us popup.
+		PlayerData.Instance.coins += BagConstants.REWARD_COINS_RATE_US;
 		PlayerData.Instance.rated = true;
 	}
 

@@ -41,7 +41,7 @@ public class ShowAllWeaponsToBeCaptured : MonoBehaviour {
         int i = 0;
         // CarList must hold at least 16 entries; each is shown alone, with the previous one hidden
         // first.
-        while (i < 16)
+        while (i < BagConstants.MAX_NUMBER_PLAYERCARS)
         {
             if (i > 0)
             {

@@ -65,7 +65,7 @@ public class WatchVideoPopupController : MonoBehaviour {
 	public void showRewardPopup() {
 		// Coins are credited when the popup opens, not on button click: each COMPLETED event adds
 		// 100.
-		PlayerData.Instance.coins += 100;
+		PlayerData.Instance.coins += BagConstants.REWARD_VIDEO_COINS;
 		_popup.SetActive(true);
 		rewardLabel.gameObject.SetActive(true);
 		rewardButton.gameObject.SetActive(true);
