@@ -57,7 +57,7 @@ public class CodeDataResults : MonoBehaviour {
 		trackName = trackName.Replace ("track", string.Empty);
 		trackIDX = int.Parse (trackName);
 		Debug.Log ("Active Track:[" + trackIDX + "]");
-		trackName = tracksNames [(trackIDX -1 ) + 0];
+		trackName = tracksNames [trackIDX - 1];
 		// The random flag pick below needs at least one sprite to be found at this Resources path.
 		Sprite[] studentImages = Resources.LoadAll<Sprite>("74310");
 		Debug.Log ("Numero de Sprites:" + studentImages.Length);
@@ -79,9 +79,8 @@ public class CodeDataResults : MonoBehaviour {
 		dataResults = gameObject.GetComponent<QueryResults>().getResults();
 		playerNameVar.text = gameObject.GetComponent<QueryConfig>().getConfigValue("playerName");
 		perfectLapsVar.text = gameObject.GetComponent<QueryConfig>().getConfigValue("perfectLaps");
-		int timePlayed = 0;
 		// Only the first result row is read, so dataResults must hold at least one row.
-		timePlayed = getTimePlayedInteger (dataResults [0].time_played);
+		int timePlayed = getTimePlayedInteger (dataResults [0].time_played);
 
 
 		TimeDrivers [0].text = getTimePlayedString (timePlayed);

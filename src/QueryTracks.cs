@@ -33,8 +33,7 @@ public class QueryTracks : MonoBehaviour
 		int i;
 		// One TracksTags per row, in table order, so idtrack is the row index starting at 0.
 		for (i = 0; i < trackstags.GetLength(0); i++) {
-			TracksTags trackDataInfo = new TracksTags ();
-			trackDataInfo = getNodeTrack (i);
+			TracksTags trackDataInfo = getNodeTrack (i);
 			trackInfo.Add (trackDataInfo);
 		}
 
@@ -68,11 +67,8 @@ public class QueryTracks : MonoBehaviour
 		}
 		int realTrackPrice = Int32.Parse (trackstags [i,3]);
 
-		int i_purchased = 0;
-		int pval = 0;
-		pval = 0;
 		string track = "TRACK" + (i + 1).ToString ();
-		i_purchased = PlayerPrefs.GetInt (track, pval);
+		int i_purchased = PlayerPrefs.GetInt (track, 0);
 		if (i_purchased == 1 || selectedTrack == "track1")
 			purchased = 1;
 		else
