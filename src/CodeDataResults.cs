@@ -59,8 +59,8 @@ public class CodeDataResults : MonoBehaviour {
 		Debug.Log ("Active Track:[" + trackIDX + "]");
 		trackName = tracksNames [trackIDX - 1];
 		// The random flag pick below needs at least one sprite to be found at this Resources path.
-		Sprite[] studentImages = Resources.LoadAll<Sprite>("74310");
-		Debug.Log ("Numero de Sprites:" + studentImages.Length);
+		Sprite[] flagSprites = Resources.LoadAll<Sprite>("74310");
+		Debug.Log ("Numero de Sprites:" + flagSprites.Length);
 		// "n0" adds group separators under the current culture, e.g. 1234567 becomes "1,234,567"
 		// in en-US.
 		currentTotalScore = PlayerData.Instance.points;
@@ -87,7 +87,7 @@ public class CodeDataResults : MonoBehaviour {
 		// Slots 1 to 4 are invented rivals. Each one finishes 10 to 44 seconds after the previous
 		// one (the int max is exclusive), so slot 0 always shows the best time.
 		for (int i = 1; i <= 4; i++) {
-			DriverFlags [i].sprite2D = studentImages[UnityEngine.Random.Range(0,studentImages.Length)];
+			DriverFlags [i].sprite2D = flagSprites[UnityEngine.Random.Range(0,flagSprites.Length)];
 			DriverLabels [i].text = DriverNames [UnityEngine.Random.Range (0, DriverNames.Length)];
 			timePlayed = timePlayed + UnityEngine.Random.Range (10, 45);
 			TimeDrivers [i].text = getTimePlayedString (timePlayed);

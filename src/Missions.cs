@@ -12,7 +12,7 @@ public sealed class Missions {
 	
 	private Missions() {
 		// Generamos la matriz de misiones
-		int requiredLevelForMissionNext = 0;
+		int missionId = 0;
 		int totalMissions = 64;
 		missions = new List<Mission>();
 
@@ -20,7 +20,7 @@ public sealed class Missions {
 		for(int w=0; w<TOTAL_WORLDS; w++) {	// 4 mundos (por ahora sólo un mundo)
 			for(int p=0; p<PHASES_PER_WORLD; p++) {	// 4 fases por cada mundo
 				for(int l=0; l<LEVELS_PER_PHASE; l++) {	// 16 niveles por fase
-					if(requiredLevelForMissionNext < totalMissions) {
+					if(missionId < totalMissions) {
 						int levelRequired = FDLevelsController.getLevelOfImprovementRequired(l, p);
 
 						Mission.Type missionType = FDLevelsController.getMissionTypeForLevel(l, p);
@@ -29,13 +29,13 @@ public sealed class Missions {
 
 						int circuitId = (missionType == Mission.Type.Duel) ? ((l/3) % 4) : ((l - (l/3)) % 5);
 
-						bool completed = PlayerData.Instance.isMissionCompleted(requiredLevelForMissionNext);
+						bool completed = PlayerData.Instance.isMissionCompleted(missionId);
 						
-						Mission mission = new Mission(requiredLevelForMissionNext, l, p, w, title, levelRequired, missionType, circuitId, completed);
+						Mission mission = new Mission(missionId, l, p, w, title, levelRequired, missionType, circuitId, completed);
 						missions.Add(mission);
 					}
 
-					requiredLevelForMissionNext++;
+					missionId++;
 				}
 			}
 		}

@@ -114,7 +114,7 @@ public class UnlockPopupController : MonoBehaviour
     
     public void onUnlockEverythingClick() {
         Debug.Log("onUnlockEverythingClick");
-        // The purchase itself is handled by IAPController, and this pop-up stays open.
+        // The purchase itself is handled by IAPController_OLD, and this pop-up stays open.
         IAPController_OLD.Instance.onUnlockAllButtonClick();
     }
     
