@@ -64,7 +64,7 @@ public class WatchVideoPopupController : MonoBehaviour {
 	
 	public void showRewardPopup() {
 		// Coins are credited when the popup opens, not on button click: each COMPLETED event adds
-		// 100.
+		// the video reward.
 		PlayerData.Instance.coins += BagConstants.REWARD_VIDEO_COINS;
 		_popup.SetActive(true);
 		rewardLabel.gameObject.SetActive(true);
