@@ -27,7 +27,7 @@ public class CareerTests : GameTest
 	static string Text(string path) { return Find<UILabel>(path).text; }
 
 	[Fact]
-	public void J1_MissionsGiveTypeLevelCircuitTitleAndTheNextOne()
+	public void MissionsGiveTypeLevelCircuitTitleAndTheNextOne()
 	{
 		PlayerData.Instance.setMissionCompleted(0);
 		PlayerData.Instance.setMissionCompleted(1);
@@ -88,7 +88,7 @@ public class CareerTests : GameTest
 	}
 
 	[Fact]
-	public void J2_PricesAndRewardsComeFromThePhaseTables()
+	public void PricesAndRewardsComeFromThePhaseTables()
 	{
 		Assert.Equal(0, FDAdvanceController.getCarCost(0));
 		Assert.Equal(1300, FDAdvanceController.getCarCost(1));
@@ -116,7 +116,7 @@ public class CareerTests : GameTest
 	}
 
 	[Fact]
-	public void J3_PlayerSaveOutlastsASecondRun()
+	public void PlayerSaveOutlastsASecondRun()
 	{
 		PlayerData player = PlayerData.Instance;
 		player.coins = 2500;
@@ -138,7 +138,7 @@ public class CareerTests : GameTest
 	}
 
 	[Fact]
-	public void J4_TracksListPricesPurchasesAndTheActiveTrack()
+	public void TracksListPricesPurchasesAndTheActiveTrack()
 	{
 		QueryTracks tracks = Query<QueryTracks>();
 		List<TracksTags> list = tracks.getAllSpecTrack();
@@ -169,7 +169,7 @@ public class CareerTests : GameTest
 	}
 
 	[Fact]
-	public void J5_ConfigValuesAndTheLastRaceRowReadBack()
+	public void ConfigValuesAndTheLastRaceRowReadBack()
 	{
 		QueryConfig config = Query<QueryConfig>();
 		config.insertConfigValue("playerName", "Ana");
@@ -185,7 +185,7 @@ public class CareerTests : GameTest
 	}
 
 	[Fact]
-	public void J6_ExtraTimeIsSeventyAtTheFirstCheckpointAndFourteenLater()
+	public void ExtraTimeIsSeventyAtTheFirstCheckpointAndFourteenLater()
 	{
 		QueryExtraTimes times = Query<QueryExtraTimes>();
 		Assert.Equal(70f, times.getExtratime(1, 1, 0));
@@ -196,7 +196,7 @@ public class CareerTests : GameTest
 	}
 
 	[Fact]
-	public void J7_CarColoursOneRowPerColourAndAchievementsReadBack()
+	public void CarColoursOneRowPerColourAndAchievementsReadBack()
 	{
 		List<Carcolors> colours = Query<QueryCarcolors>().getColorsOfCar(2);
 		Assert.Equal(Query<ColorManager>().MainColor.Length, colours.Count);
@@ -234,7 +234,7 @@ public class CareerTests : GameTest
 	}
 
 	[Fact]
-	public void J8_ResultsScreenShowsTheStoredRaceAndFourSlowerRivals()
+	public void ResultsScreenShowsTheStoredRaceAndFourSlowerRivals()
 	{
 		StoreRace("3725", 4, 2500f);
 		PlayerData.Instance.coins = 1234567;
@@ -293,7 +293,7 @@ public class CareerTests : GameTest
 	}
 
 	[Fact]
-	public void J9_SubmitPutsTheShownPlayerNameIntoTheInput()
+	public void SubmitPutsTheShownPlayerNameIntoTheInput()
 	{
 		StoreRace("60", 1, 0f);
 		Load("EscenaPuntuaciones");

@@ -5,7 +5,7 @@ using DorteVik;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The main menu's jobs, J10–J26, from typed lines in the scenes the start builds.</summary>
+/// <summary>The main menu, from typed lines in the scenes the start builds.</summary>
 public class MainMenuTests : GameTest
 {
 	const string Msg = "UI Root/Popup/Popup/", Unlock = "UI Root/Unlock Popup/Popup/", Coins = "UI Root/More Coins/Popup/";
@@ -24,7 +24,7 @@ public class MainMenuTests : GameTest
 	static int Lines(string start) { return Host.Log.Count(line => line.StartsWith(start)); }
 
 	[Fact]
-	public void J10_BootSetsAppIdAndPlatformShowsTheSplashAndRaisesBundleLoadedAtOnceInDebugMode()
+	public void BootSetsAppIdAndPlatformShowsTheSplashAndRaisesBundleLoadedAtOnceInDebugMode()
 	{
 		Load("MainMenu");
 		Assert.Equal("com.example.racer", CLSingleton.sharedInstance.appId);
@@ -62,7 +62,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J11_MoreGamesOpensTheUrlWithPlatformAndAppId()
+	public void MoreGamesOpensTheUrlWithPlatformAndAppId()
 	{
 		Load("MainMenu");
 		Tap(Main + "More Games");
@@ -70,7 +70,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J12_MissionTabListsThePhasesMissionsAndARowTapSelectsIt()
+	public void MissionTabListsThePhasesMissionsAndARowTapSelectsIt()
 	{
 		PlayerData.Instance.points = 500;
 		PlayerData.Instance.missionSelected = 17;
@@ -102,7 +102,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J13_MissionInfoInTheRaceShowsTheMissionTypePausesAndStartRunsTheCountdown()
+	public void MissionInfoInTheRaceShowsTheMissionTypePausesAndStartRunsTheCountdown()
 	{
 		PlayerData.Instance.missionSelected = 1;
 		Load("LEVEL_0_0_0");
@@ -138,7 +138,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J14_LockedCarRowOpensTheUnlockPopupAndBuyingWithCoinsUnlocksIt()
+	public void LockedCarRowOpensTheUnlockPopupAndBuyingWithCoinsUnlocksIt()
 	{
 		PlayerData.Instance.coins = 2000;
 		PlayerData.Instance.GPGSEnabled = true;
@@ -182,7 +182,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J15_ApprovedPurchasesUnlockEverythingAndAddCoins()
+	public void ApprovedPurchasesUnlockEverythingAndAddCoins()
 	{
 		Load("MainMenu");
 		Assert.True(Logged("LISTADO DE PRODUCTOS RECUPERADO"));
@@ -226,7 +226,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J16_MoreCoinsSwitchesWindowsPaysTheVideoAndListsGamesAndCoinPacks()
+	public void MoreCoinsSwitchesWindowsPaysTheVideoAndListsGamesAndCoinPacks()
 	{
 		Load("MainMenu");
 		Tap(Main + "More Coins");
@@ -256,7 +256,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J17_InstallGameTapTracksOpensTheLinkAndRewardsTheFirstTimeOnly()
+	public void InstallGameTapTracksOpensTheLinkAndRewardsTheFirstTimeOnly()
 	{
 		Load("MainMenu");
 		string game = Coins + "Install/Scroll View/Grid/Install Game Item";
@@ -274,7 +274,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J18_RateUsShowsTheRewardAddsItMarksRatedAndOpensTheStore()
+	public void RateUsShowsTheRewardAddsItMarksRatedAndOpensTheStore()
 	{
 		Load("MainMenu");
 		new GameObject("Game Settings").AddComponent<GameSettings>(); // settings that the scene holds
@@ -289,7 +289,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J19_SettingsKeepTheVolumeSwitchNotificationsVoteMailAndToggleThePlayServices()
+	public void SettingsKeepTheVolumeSwitchNotificationsVoteMailAndToggleThePlayServices()
 	{
 		Load("MainMenu");
 		Tap(Main + "Settings");
@@ -320,7 +320,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J20_WatchVideoPopupPaysACompletedVideoAndShowsTheRewardPair()
+	public void WatchVideoPopupPaysACompletedVideoAndShowsTheRewardPair()
 	{
 		Load("LEVEL_0_0_0");
 		const string video = "UI Root/Watch Video/Popup/";
@@ -339,7 +339,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J21_RewardPopupShowsOnARewardAndHidesOnOk()
+	public void RewardPopupShowsOnARewardAndHidesOnOk()
 	{
 		Load("MainMenu");
 		Assert.False(Shown(Reward));
@@ -350,7 +350,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J22_RaceQueuesTheMessageAndTheMenuShowsPresentationThenProgressThenIt()
+	public void RaceQueuesTheMessageAndTheMenuShowsPresentationThenProgressThenIt()
 	{
 		for (int i = 0; i < 4; i++) PlayerData.Instance.setMissionCompleted(i);
 		PlayerData.Instance.missionSelected = 4;
@@ -425,7 +425,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J23_GenericPopupOkCancelLayoutRunsTheTappedDelegateAndHides()
+	public void GenericPopupOkCancelLayoutRunsTheTappedDelegateAndHides()
 	{
 		Load("MainMenu");
 		Assert.False(Shown("UI Root/Panel - Popup"));
@@ -460,7 +460,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J24_LeaderboardTapSignsInAndReportsOnTheTracksBoardAndAchievementsHideTheBadge()
+	public void LeaderboardTapSignsInAndReportsOnTheTracksBoardAndAchievementsHideTheBadge()
 	{
 		PlayerData.Instance.GPGSEnabled = true;
 		PlayerData.Instance.setTrackUnlocked(2);
@@ -496,7 +496,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J25_EscapeOpensTheExitPopupNoClosesItAndYesQuitsOnTheNextOnGUI()
+	public void EscapeOpensTheExitPopupNoClosesItAndYesQuitsOnTheNextOnGUI()
 	{
 		Load("MainMenu");
 		Type("key Escape");
@@ -513,7 +513,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J26_RaceTapLoadsTheRaceLevelAtTheEndOfTheFrame()
+	public void RaceTapLoadsTheRaceLevelAtTheEndOfTheFrame()
 	{
 		Load("MainMenu");
 		GameObject.Find("/UI Root/Main/Race").SendMessage("OnClick"); // the tap, before its frame runs

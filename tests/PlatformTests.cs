@@ -7,7 +7,7 @@ using Xunit;
 public class PlatformTests : GameTest
 {
 	[Fact]
-	public void J40_BannerDemoShowsStatusRefreshesAndQuitsOnEscape()
+	public void BannerDemoShowsStatusRefreshesAndQuitsOnEscape()
 	{
 		Load("AdsDemo");
 		Assert.Contains("label: Ad status: Ads Succeded", Host.Drawn);
@@ -19,7 +19,7 @@ public class PlatformTests : GameTest
 	}
 
 	[Fact]
-	public void J41_InterstitialShowAdCachesThenShowsTheCachedAd()
+	public void InterstitialShowAdCachesThenShowsTheCachedAd()
 	{
 		Load("InterstitialAdDemo");
 		Assert.False(Logged("Cached"));
@@ -29,7 +29,7 @@ public class PlatformTests : GameTest
 	}
 
 	[Fact]
-	public void J42_MediationScreenShowsVideosLogsTheirEndAndChangesScene()
+	public void MediationScreenShowsVideosLogsTheirEndAndChangesScene()
 	{
 		Load("TestMediation");
 		Assert.Equal(30, Application.targetFrameRate);
@@ -56,7 +56,7 @@ public class PlatformTests : GameTest
 	}
 
 	[Fact]
-	public void J43_DiskSpaceComesFromThisMachinesDisk()
+	public void DiskSpaceComesFromThisMachinesDisk()
 	{
 		DriveInfo inside = new DriveInfo(Directory.GetCurrentDirectory()), outside = new DriveInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile));
 		Assert.Equal(inside.TotalSize, CL_DiskUtilsProxy.TotalInternalDiskBytes());
@@ -75,7 +75,7 @@ public class PlatformTests : GameTest
 	}
 
 	[Fact]
-	public void J44_ShareAnswerReachesTheAttachedCallback()
+	public void ShareAnswerReachesTheAttachedCallback()
 	{
 		Load("MainMenu");
 		Type("Share Listener|OnPlusShareCallback|true", "Share Listener|OnPlusShareCallback|False");
@@ -84,7 +84,7 @@ public class PlatformTests : GameTest
 	}
 
 	[Fact]
-	public void J45_ScreenshotAndCaptureToolWritePngFiles()
+	public void ScreenshotAndCaptureToolWritePngFiles()
 	{
 		Host.SetScreen(24, 12);
 		Load("CarCapture");

@@ -42,7 +42,7 @@ public class RaceTests : GameTest
 	static string Counters() { return string.Concat(new[] { 3, 2, 1 }.Where(i => Find<UISprite>(Hud + "Counter " + i).enabled)); }
 
 	[Fact]
-	public void J27_DragRaceStartBuildsBothCarsLevelAndReleasesThemAfterTheCountdown()
+	public void DragRaceStartBuildsBothCarsLevelAndReleasesThemAfterTheCountdown()
 	{
 		Player.carSelected = 2;
 		Player.setCarBodyColorId(2, 3);
@@ -86,7 +86,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J28_ShiftButtonsRequestGearsAndShiftingUpWhileSuggestedIsPerfect()
+	public void ShiftButtonsRequestGearsAndShiftingUpWhileSuggestedIsPerfect()
 	{
 		List<string> heard = new List<string>();
 		ParallelRaceController.OnShiftGearUPRequested += () => heard.Add("up");
@@ -115,7 +115,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J29_FinishLineTurnsTheCameraToTheWinnerAndGameFinishShowsTheDuelResult()
+	public void FinishLineTurnsTheCameraToTheWinnerAndGameFinishShowsTheDuelResult()
 	{
 		StartRace(2);
 		Type("Track/Finish Line|OnTriggerEnter|AICar");
@@ -158,7 +158,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J30_ATimedOutRaceIsLostQueuesTheLossAndContinueGoesToTheMenuUnpaused()
+	public void ATimedOutRaceIsLostQueuesTheLossAndContinueGoesToTheMenuUnpaused()
 	{
 		int coins = Player.coins;
 		StartRace(1);
@@ -199,7 +199,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J31_TheTimerStartsWithTheRaceAndRaisesTheMissedResultOnTimeOut()
+	public void TheTimerStartsWithTheRaceAndRaisesTheMissedResultOnTimeOut()
 	{
 		List<string> results = new List<string>();
 		countDownTimer.OnRaceFinishedResults += (type, achieved, laps, position) => results.Add(type + " " + achieved + " " + laps + " " + position);
@@ -250,7 +250,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J32_ThePlayerPicksEachPickupOnceWithItsCode()
+	public void ThePlayerPicksEachPickupOnceWithItsCode()
 	{
 		List<string> heard = new List<string>();
 		TriggerMoreSecondosObject.OnMoreSecondsCaptured += () => heard.Add("more");
@@ -289,7 +289,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J33_CamerasLookAtTheWinnerShakeThenGiveTheCarCameraBackAndSwitchInCar()
+	public void CamerasLookAtTheWinnerShakeThenGiveTheCarCameraBackAndSwitchInCar()
 	{
 		Load(Level);
 		GameObject car = GameObject.Find("/Car Camera");
@@ -333,7 +333,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J34_BodyAndWheelColoursCycleAreStoredAndComeBackNextRace()
+	public void BodyAndWheelColoursCycleAreStoredAndComeBackNextRace()
 	{
 		Player.setCarBodyColorId(0, ColorManager.MAX_BODY_COLORS - 1);
 		Load(Level);
@@ -366,7 +366,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J35_SteeringWheelTurnsWithinItsLimitReturnsToZeroAndTheSpeedLabelRounds()
+	public void SteeringWheelTurnsWithinItsLimitReturnsToZeroAndTheSpeedLabelRounds()
 	{
 		Load(Level);
 		Type(Hud + "Speed|updateGUISpeed|87.6");
@@ -405,7 +405,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J36_SceneryTriggersLightsAnimationParkedCarsAndCarDestroyedEvent()
+	public void SceneryTriggersLightsAnimationParkedCarsAndCarDestroyedEvent()
 	{
 		List<string> heard = new List<string>();
 		SoundToggler.OnCarTriggeredSoundEnter += c => heard.Add("enter " + c.name);
@@ -453,7 +453,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J37_ATrafficCarByMessageIsAPrefabPlacedUnderTheTrack()
+	public void ATrafficCarByMessageIsAPrefabPlacedUnderTheTrack()
 	{
 		Load(Level);
 		Type("Track/Traffic|initNewAICar");
@@ -474,7 +474,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J38_PositionsSortsSevenCarsByLapThenWaypoint()
+	public void PositionsSortsSevenCarsByLapThenWaypoint()
 	{
 		Load(Level);
 		Dictionary<int, int[]> cars = Host.Log.Select(l => Regex.Match(l, @"^Car (\d+), Lap: (\d+), Waypoint: (\d+)$")).Where(m => m.Success)
@@ -494,7 +494,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J39_FpsLabelAndWaypointGizmoAreDrawn()
+	public void FpsLabelAndWaypointGizmoAreDrawn()
 	{
 		Load(Level);
 		Type("wait 3");
