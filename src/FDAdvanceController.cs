@@ -38,16 +38,16 @@ public class FDAdvanceController : MonoBehaviour
 	public static int getImprovementCarCost (int carID, int improvementID)
 	{
 		if (carID >= 0 && carID <= 3) {
-				return improvementCostPhase0 [improvementID - 1 + (carID) * 4];
+				return improvementCostPhase0 [improvementID - 1 + carID * BagConstants.MAX_CAR_UPGRADES];
 		} else if (carID >= 4 && carID <= 7) {
-			return improvementCostPhase1 [improvementID - 1 + (carID - 4) * 4];
+			return improvementCostPhase1 [improvementID - 1 + (carID - 4) * BagConstants.MAX_CAR_UPGRADES];
 		} else if (carID >= 8 && carID <= 11) {
-			return improvementCostPhase2 [improvementID - 1 + (carID - 8) * 4];
+			return improvementCostPhase2 [improvementID - 1 + (carID - 8) * BagConstants.MAX_CAR_UPGRADES];
 		}
 
 		// Used for any carID over 11, so an ID above 15 or an upgrade outside 1..4 runs past the
 		// array.
-		return improvementCostPhase3 [improvementID - 1 + (carID - 12) * 4];
+		return improvementCostPhase3 [improvementID - 1 + (carID - 12) * BagConstants.MAX_CAR_UPGRADES];
 	}
 
 	public static int getCarCost (int carIndex)

@@ -27,7 +27,7 @@ public sealed class Missions {
 						string title = Localization.Get("TITLE_" + w + "_" + p + "_" + l);
 						title = GeneralFunctions.ToTitleCase(title.ToLower());
 
-						int circuitId = (missionType == Mission.Type.Duel) ? ((l/3) % 4) : ((l - (l/3)) % 5);
+						int circuitId = (missionType == Mission.Type.Duel) ? ((l/3) % BagConstants.MAX_NUMBER_DUEL_TRACKS) : ((l - (l/3)) % BagConstants.MAX_NUMBER_TRACKS);
 
 						bool completed = PlayerData.Instance.isMissionCompleted(missionId);
 						
